@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Purchasing;
-using UnityEngine.Purchasing.Extension;
 
 public class IAPRestore : MonoBehaviour
 {

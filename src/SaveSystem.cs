@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using BayatGames.SaveGameFree;
-using UnityEngine.Serialization;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Advertisements;
 using GoogleMobileAds;
 using GoogleMobileAds.Api;
 
@@ -18,9 +17,9 @@ public class SkyBoxRandomGenerator : MonoBehaviour
 
     public void Start()
     {
-        // Indices 2 and 3 are the night skies; skyBoxMidNightEvent needs a subscriber or the call
-        // throws.
-        if (mySkybox == 2 || mySkybox == 3)
+        // Indices 2 and 3 are the night skies; skyBoxMidNightEvent is raised only when it has a
+        // subscriber.
+        if ((mySkybox == 2 || mySkybox == 3) && skyBoxMidNightEvent != null)
         {
             skyBoxMidNightEvent();
         }
@@ -42,7 +41,7 @@ public class SkyBoxRandomGenerator : MonoBehaviour
             mySkybox = 0;
         }
 
-        if (mySkybox == 2 || mySkybox == 3)
+        if ((mySkybox == 2 || mySkybox == 3) && skyBoxMidNightEvent != null)
         {
             skyBoxMidNightEvent();
         }

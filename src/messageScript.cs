@@ -5,7 +5,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine.SceneManagement;
-using CodeStage.AntiCheat.Storage;
 
 public class messageScript : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using BayatGames.SaveGameFree;
-using UnityEngine.Serialization;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine.UI;
 using System;

@@ -49,8 +49,6 @@ public class playerScript : MonoBehaviour
 
     private void Awake()
     {
-        playerData.trunks = (CodeStage.AntiCheat.ObscuredTypes.ObscuredULong)10000000000000;
-        playerData.cristal = (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)10000;
         playerData.getTrunks = (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)0;
 
         // Saves are read only while playerData.loadOnce is set. Clearing it stops later scene

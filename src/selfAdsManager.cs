@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Networking;
 
 public class selfAdsManager : MonoBehaviour {
     public static selfAdsManager instance;
