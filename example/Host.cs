@@ -18,10 +18,17 @@ public static class Host
     {
         server = serverAddress.EndsWith("/") ? serverAddress : serverAddress + "/";
         Scene("mainScene", MainScene.Build);
+        VillageScene.Register();
+        BossScenes.Register();
+        CollectionScene.Register();
+        ShopScene.Register();
+        SettingScene.Register();
+        RankingScene.Register();
         Prefabs.Build();
     }
 
-    static void Scene(string name, Action builder)
+    /// <summary>Registers a scene's builder; the panels list starts empty for each build.</summary>
+    public static void Scene(string name, Action builder)
     {
         Engine.RegisterScene(name, () =>
         {
@@ -153,6 +160,8 @@ public static class Host
         PointerEventData data = new PointerEventData(null) { position = ScreenPoint(target) };
         if (type == EventTriggerType.PointerClick && target.GetComponent<Button>() != null)
             target.GetComponent<Button>().onClick.Invoke();
+        if (type == EventTriggerType.PointerClick && target.GetComponent<UnityEngine.Purchasing.IAPButton>() != null)
+            target.GetComponent<UnityEngine.Purchasing.IAPButton>().PurchaseProduct();
         EventTrigger trigger = target.GetComponent<EventTrigger>();
         if (trigger != null && type == EventTriggerType.PointerClick)
             trigger.OnPointerClick(data);

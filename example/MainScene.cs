@@ -106,7 +106,9 @@ public static class MainScene
         Make.Text("perMinuteText", canvas, 400, 480).gameObject.Add<perSecondIndicator>();
         Make.Text("bossBonusText", canvas, 700, 300).gameObject.Add<bossBonusTextByPet>();
         Make.Text("cheatingText", canvas, 0, -480);
-        Make.Obj("CheatDetection").Add<CheatDetection>().cheating = GameObject.Find("cheatingText").GetComponent<Text>();
+        CheatDetection cheatDetection = Make.Obj("CheatDetection").Add<CheatDetection>();
+        cheatDetection.cheating = GameObject.Find("cheatingText").GetComponent<Text>();
+        cheatDetection.serverAddress = Host.server;
 
         Panels(canvas, thrower);
         Buttons(canvas, thrower);

@@ -12,6 +12,7 @@ using CodeStage.AntiCheat.Detectors;
 public class CheatDetection : MonoBehaviour
 {
     public Text cheating;
+    public string serverAddress = "http://203.0.113.10:3000/";
 
     void Start()
     {
@@ -79,7 +80,7 @@ public class CheatDetection : MonoBehaviour
         // Without an online id nothing is reported; the game just quits.
         if(playerData.onlineId != string.Empty)
         { 
-        WWW wwwCheat = new WWW("http://203.0.113.10:3000/cheatUser?id=" + playerData.onlineId + "&crystal=speedhack");
+        WWW wwwCheat = new WWW(serverAddress + "cheatUser?id=" + playerData.onlineId + "&crystal=speedhack");
 
         // Waits for the request to finish before quitting.
         yield return wwwCheat;
@@ -100,7 +101,7 @@ public class CheatDetection : MonoBehaviour
 
         if (playerData.onlineId != string.Empty)
         {
-            WWW wwwCheat = new WWW("http://203.0.113.10:3000/cheatUser?id=" + playerData.onlineId + "&crystal=cheating");
+            WWW wwwCheat = new WWW(serverAddress + "cheatUser?id=" + playerData.onlineId + "&crystal=cheating");
 
             yield return wwwCheat;
         }
@@ -120,7 +121,7 @@ public class CheatDetection : MonoBehaviour
         //아이디가 없으면 ban시키지 않음
             if (playerData.onlineId != string.Empty)
             {
-                WWW wwwCheat = new WWW("http://203.0.113.10:3000/cheatUser?id=" + playerData.onlineId + "&crystal=timecheating");
+                WWW wwwCheat = new WWW(serverAddress + "cheatUser?id=" + playerData.onlineId + "&crystal=timecheating");
 
                 yield return wwwCheat;
             }
