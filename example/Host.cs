@@ -54,7 +54,16 @@ public static class Host
         Engine.Frame();
         string line;
         while (!Engine.quitRequested && (line = Console.ReadLine()) != null)
-            Do(line);
+        {
+            try
+            {
+                Do(line);
+            }
+            catch (ArgumentException e)
+            {
+                Console.WriteLine(e.Message);
+            }
+        }
     }
 
     /// <summary>Runs one typed command; returns what it prints.</summary>

@@ -81,6 +81,7 @@ public static class MainScene
         GameObject chopSound = Make.Obj("chopingSoundSystem");
         chopSound.Add<AudioSource>();
         chopSound.Add<chopSoundSystemScript>();
+        chopSound.Add<volumeScript>().soundId = 1;
 
         // Pets, their bird pop-ups, and the bonus timer.
         PetDisplaySystem petDisplay = Make.Obj("PetDisplaySystem").Add<PetDisplaySystem>();

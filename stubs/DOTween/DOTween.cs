@@ -7,33 +7,19 @@ namespace DG.Tweening
 {
     public enum Ease
     {
-        Linear,
-        InSine,
-        OutSine,
         InOutSine,
-        InQuad,
         OutQuad,
-        InOutQuad,
-        InCubic,
-        OutCubic,
-        InOutCubic,
         InQuart,
         OutQuart,
         InOutQuart,
-        InBack,
         OutBack,
-        InOutBack,
-        InBounce,
-        OutBounce,
-        InOutBounce
+        InOutBack
     }
 
     public enum RotateMode
     {
         // Shortest way to the target angles (each axis turns at most 180 degrees).
-        Fast,
-        // Straight from the start angles to the target angles, even beyond 360 degrees.
-        FastBeyond360
+        Fast
     }
 
     public abstract class Tween
@@ -120,34 +106,16 @@ namespace DG.Tweening
         {
             switch (ease)
             {
-                case Ease.Linear:
-                    return t;
-                case Ease.InSine:
-                    return 1f - Mathf.Cos(t * Mathf.PI / 2f);
-                case Ease.OutSine:
-                    return Mathf.Sin(t * Mathf.PI / 2f);
                 case Ease.InOutSine:
                     return -0.5f * (Mathf.Cos(Mathf.PI * t) - 1f);
-                case Ease.InQuad:
-                    return t * t;
                 case Ease.OutQuad:
                     return 1f - (1f - t) * (1f - t);
-                case Ease.InOutQuad:
-                    return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
-                case Ease.InCubic:
-                    return t * t * t;
-                case Ease.OutCubic:
-                    return 1f - (1f - t) * (1f - t) * (1f - t);
-                case Ease.InOutCubic:
-                    return t < 0.5f ? 4f * t * t * t : 1f - 4f * (1f - t) * (1f - t) * (1f - t);
                 case Ease.InQuart:
                     return t * t * t * t;
                 case Ease.OutQuart:
                     return 1f - (1f - t) * (1f - t) * (1f - t) * (1f - t);
                 case Ease.InOutQuart:
                     return t < 0.5f ? 8f * t * t * t * t : 1f - 8f * (1f - t) * (1f - t) * (1f - t) * (1f - t);
-                case Ease.InBack:
-                    return t * t * ((Overshoot + 1f) * t - Overshoot);
                 case Ease.OutBack:
                     {
                         float u = t - 1f;
@@ -164,35 +132,10 @@ namespace DG.Tweening
                         u -= 2f;
                         return 0.5f * (u * u * ((s + 1f) * u + s) + 2f);
                     }
-                case Ease.InBounce:
-                    return 1f - OutBounce(1f - t);
-                case Ease.OutBounce:
-                    return OutBounce(t);
-                case Ease.InOutBounce:
-                    return t < 0.5f ? 0.5f * (1f - OutBounce(1f - 2f * t)) : 0.5f * OutBounce(2f * t - 1f) + 0.5f;
             }
             return t;
         }
 
-        static float OutBounce(float t)
-        {
-            if (t < 1f / 2.75f)
-            {
-                return 7.5625f * t * t;
-            }
-            if (t < 2f / 2.75f)
-            {
-                t -= 1.5f / 2.75f;
-                return 7.5625f * t * t + 0.75f;
-            }
-            if (t < 2.5f / 2.75f)
-            {
-                t -= 2.25f / 2.75f;
-                return 7.5625f * t * t + 0.9375f;
-            }
-            t -= 2.625f / 2.75f;
-            return 7.5625f * t * t + 0.984375f;
-        }
     }
 
     // Keeps the live tweens and steps them from the "[DOTween]" object's Update.
