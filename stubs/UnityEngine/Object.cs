@@ -95,12 +95,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            T copy = (T)Cloner.Clone(original, null, false);
-            Transform t = copy is Component c ? c.transform : ((GameObject)(Object)copy).transform;
-            t.position = position;
-            t.rotation = rotation;
-            Engine.Wake(t.gameObject);
-            return copy;
+            return Instantiate(original, position, rotation, null);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object

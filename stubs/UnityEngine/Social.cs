@@ -71,7 +71,7 @@ namespace UnityEngine.SocialPlatforms
         }
 
         readonly LocalUser user = new LocalUser();
-        readonly Dictionary<string, List<long>> scores = new Dictionary<string, List<long>>();
+        protected readonly Dictionary<string, List<long>> scores = new Dictionary<string, List<long>>();
 
         public ILocalUser localUser
         {
