@@ -1,9 +1,44 @@
-// The host's collectionScene: the axe collection and its items.
+// The host's collectionScene: the axe collection's scroll content filled from the item prefab, the canvas it raycasts, and the way back.
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 public static class CollectionScene
 {
+    static GameObject itemPrefab;
+
     public static void Register()
     {
+        Host.Scene("collectionScene", Build);
+        Engine.makingPrefabs = true;
+        itemPrefab = Item();
+        Engine.makingPrefabs = false;
+    }
+
+    /// <summary>One collection card: the card is the tap target, child 0 the axe image, child 1 its title.</summary>
+    static GameObject Item()
+    {
+        GameObject item = Make.Image("collectionItem", null, 0, 0, 400, 450, "collectionItem").gameObject;
+        item.Add<Outline>();
+        item.Add<AudioSource>();
+        Make.Image("axeImage", item.transform, 0, 50, 300, 300).raycastTarget = false;
+        Make.Text("axeTitle", item.transform, 0, -180);
+        item.Add<CollectionItems>();
+        return item;
+    }
+
+    static void Build()
+    {
+        Transform canvas = Make.Canvas();
+
+        // The content's top-left sits near the screen's top-left, so the first two rows are on screen.
+        GameObject content = Make.UI("collectionContent", canvas, -800, 450, 1720, 0);
+        CollectionSystem collection = Make.Obj("CollectionSystem").Add<CollectionSystem>();
+        collection.collectionPrefab = itemPrefab;
+        collection.collectionParent = content;
+
+        GameObject back = Make.Button("goMainScene", canvas, null, -850, 490);
+        goMainScene go = back.Add<goMainScene>();
+        back.GetComponent<EventTrigger>().Add(EventTriggerType.PointerClick, go.GoBack);
     }
 }

@@ -166,6 +166,8 @@ public static class Host
     static void Pointer(string name, EventTriggerType type)
     {
         GameObject target = Named(name);
+        if (!Visible(target.transform))
+            throw new ArgumentException(name + " is not on screen");
         PointerEventData data = new PointerEventData(null) { position = ScreenPoint(target) };
         if (type == EventTriggerType.PointerClick && target.GetComponent<Button>() != null)
             target.GetComponent<Button>().onClick.Invoke();
