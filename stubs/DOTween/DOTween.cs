@@ -209,6 +209,22 @@ namespace DG.Tweening
             return DOTween.Add(new Tweener(target, getter, setter, endValue, duration, shortestAngles));
         }
 
+        // Tweens one axis (0 x, 1 y) of a vector property, leaving the others as they stand.
+        static Tweener Axis(Transform target, Func<Vector3> getter, Action<Vector3> setter, int axis, float endValue, float duration)
+        {
+            return Start(target, () => new Vector3(axis == 0 ? getter().x : 0f, axis == 1 ? getter().y : 0f, 0f),
+                v =>
+                {
+                    Vector3 value = getter();
+                    if (axis == 0)
+                        value.x = v.x;
+                    else
+                        value.y = v.y;
+                    setter(value);
+                },
+                new Vector3(axis == 0 ? endValue : 0f, axis == 1 ? endValue : 0f, 0f), duration);
+        }
+
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {
             return Start(target, () => target.localScale, v => target.localScale = v, endValue, duration);
@@ -221,16 +237,12 @@ namespace DG.Tweening
 
         public static Tweener DOScaleX(this Transform target, float endValue, float duration)
         {
-            return Start(target, () => new Vector3(target.localScale.x, 0f, 0f),
-                v => { Vector3 s = target.localScale; s.x = v.x; target.localScale = s; },
-                new Vector3(endValue, 0f, 0f), duration);
+            return Axis(target, () => target.localScale, v => target.localScale = v, 0, endValue, duration);
         }
 
         public static Tweener DOScaleY(this Transform target, float endValue, float duration)
         {
-            return Start(target, () => new Vector3(0f, target.localScale.y, 0f),
-                v => { Vector3 s = target.localScale; s.y = v.y; target.localScale = s; },
-                new Vector3(0f, endValue, 0f), duration);
+            return Axis(target, () => target.localScale, v => target.localScale = v, 1, endValue, duration);
         }
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
@@ -240,16 +252,12 @@ namespace DG.Tweening
 
         public static Tweener DOMoveX(this Transform target, float endValue, float duration)
         {
-            return Start(target, () => new Vector3(target.position.x, 0f, 0f),
-                v => { Vector3 p = target.position; p.x = v.x; target.position = p; },
-                new Vector3(endValue, 0f, 0f), duration);
+            return Axis(target, () => target.position, v => target.position = v, 0, endValue, duration);
         }
 
         public static Tweener DOMoveY(this Transform target, float endValue, float duration)
         {
-            return Start(target, () => new Vector3(0f, target.position.y, 0f),
-                v => { Vector3 p = target.position; p.y = v.y; target.position = p; },
-                new Vector3(0f, endValue, 0f), duration);
+            return Axis(target, () => target.position, v => target.position = v, 1, endValue, duration);
         }
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
@@ -259,16 +267,12 @@ namespace DG.Tweening
 
         public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration)
         {
-            return Start(target, () => new Vector3(target.localPosition.x, 0f, 0f),
-                v => { Vector3 p = target.localPosition; p.x = v.x; target.localPosition = p; },
-                new Vector3(endValue, 0f, 0f), duration);
+            return Axis(target, () => target.localPosition, v => target.localPosition = v, 0, endValue, duration);
         }
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
         {
-            return Start(target, () => new Vector3(0f, target.localPosition.y, 0f),
-                v => { Vector3 p = target.localPosition; p.y = v.y; target.localPosition = p; },
-                new Vector3(0f, endValue, 0f), duration);
+            return Axis(target, () => target.localPosition, v => target.localPosition = v, 1, endValue, duration);
         }
 
         // Turns the world rotation to the given Euler angles.

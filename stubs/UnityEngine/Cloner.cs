@@ -78,7 +78,7 @@ namespace UnityEngine
                 bool engineType = IsEngineType(t);
                 foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (field.IsInitOnly || field.IsNotSerialized)
+                    if (field.IsInitOnly || field.GetCustomAttribute<NonSerializedAttribute>() != null)
                         continue;
                     if (!engineType && !field.IsPublic && field.GetCustomAttribute<SerializeField>() == null)
                         continue;
@@ -122,7 +122,7 @@ namespace UnityEngine
                     copy.Add(Map(item, map));
                 return copy;
             }
-            if (value.GetType().IsSerializable || value.GetType().GetCustomAttribute<SerializableAttribute>() != null)
+            if (value.GetType().GetCustomAttribute<SerializableAttribute>() != null)
             {
                 object copy = RuntimeHelpers.GetUninitializedObject(value.GetType());
                 foreach (FieldInfo field in value.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
