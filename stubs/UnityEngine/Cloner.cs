@@ -41,7 +41,6 @@ namespace UnityEngine
                     {
                         RectTransform rc = copy.AddComponent<RectTransform>();
                         rc.sizeDelta = r.sizeDelta;
-                        rc.pivot = r.pivot;
                     }
                     copy.transform.localPosition = t.localPosition;
                     copy.transform.localRotation = t.localRotation;

@@ -9,14 +9,13 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
 
         /// <summary>The active enabled camera tagged MainCamera.</summary>
         public static Camera main
         {
             get
             {
-                foreach (GameObject go in Engine.Live())
+                foreach (GameObject go in Engine.InScene())
                 {
                     Camera cam = go.tag == "MainCamera" && go.activeInHierarchy ? go.GetComponent<Camera>() : null;
                     if (cam != null && cam.enabled)
@@ -44,19 +43,6 @@ namespace UnityEngine
         }
     }
 
-    public enum ForceMode2D
-    {
-        Force,
-        Impulse
-    }
-
-    public enum RigidbodyType2D
-    {
-        Dynamic,
-        Kinematic,
-        Static
-    }
-
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
@@ -65,28 +51,12 @@ namespace UnityEngine
         public float angularDrag = 0.05f;
         public float gravityScale = 1f;
         public float mass = 1f;
-        public bool isKinematic;
-        public bool simulated = true;
         Vector2 force;
         float torque;
 
-        public RigidbodyType2D bodyType
-        {
-            get { return isKinematic ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
-            set { isKinematic = value != RigidbodyType2D.Dynamic; }
-        }
-
         public void AddForce(Vector2 f)
         {
-            AddForce(f, ForceMode2D.Force);
-        }
-
-        public void AddForce(Vector2 f, ForceMode2D mode)
-        {
-            if (mode == ForceMode2D.Impulse)
-                velocity = velocity + f / mass;
-            else
-                force = force + f;
+            force = force + f;
         }
 
         public void AddTorque(float t)
@@ -97,7 +67,7 @@ namespace UnityEngine
         /// <summary>One step: forces, gravity, drag, then position and z rotation advance.</summary>
         internal void Step(float dt)
         {
-            if (isKinematic || !simulated || dt <= 0)
+            if (dt <= 0)
                 return;
             velocity = velocity + force / mass * Time.fixedDeltaTime;
             angularVelocity += torque * Mathf.Rad2Deg * Time.fixedDeltaTime / mass;
@@ -113,9 +83,6 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public Vector2 offset;
-        public bool isTrigger;
-
         internal virtual bool Contains(Vector2 point)
         {
             return false;
@@ -129,7 +96,7 @@ namespace UnityEngine
         internal override bool Contains(Vector2 point)
         {
             Vector3 s = transform.lossyScale;
-            Vector2 c = (Vector2)transform.position + new Vector2(offset.x * s.x, offset.y * s.y);
+            Vector2 c = (Vector2)transform.position;
             return Math.Abs(point.x - c.x) <= Math.Abs(size.x * s.x) / 2 && Math.Abs(point.y - c.y) <= Math.Abs(size.y * s.y) / 2;
         }
     }
@@ -141,7 +108,7 @@ namespace UnityEngine
         internal override bool Contains(Vector2 point)
         {
             Vector3 s = transform.lossyScale;
-            Vector2 c = (Vector2)transform.position + new Vector2(offset.x * s.x, offset.y * s.y);
+            Vector2 c = (Vector2)transform.position;
             return Vector2.Distance(point, c) <= radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y));
         }
     }
@@ -167,7 +134,7 @@ namespace UnityEngine
         /// <summary>With a zero direction this is a point test: the enabled collider whose bounds hold the point.</summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
         {
-            foreach (GameObject go in Engine.Live())
+            foreach (GameObject go in Engine.InScene())
             {
                 if (!go.activeInHierarchy)
                     continue;
@@ -220,31 +187,11 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Color color = Color.white;
-        public Vector2 mainTextureOffset;
         readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
-
-        public Material()
-        {
-        }
-
-        public Material(Material source)
-        {
-            name = source.name;
-            color = source.color;
-        }
 
         public void SetTextureOffset(string propertyName, Vector2 offset)
         {
             offsets[propertyName] = offset;
-            if (propertyName == "_MainTex")
-                mainTextureOffset = offset;
-        }
-
-        public Vector2 GetTextureOffset(string propertyName)
-        {
-            Vector2 offset;
-            return offsets.TryGetValue(propertyName, out offset) ? offset : Vector2.zero;
         }
     }
 
@@ -256,20 +203,17 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public int sortingOrder;
-        public Material sharedMaterial;
         Material own;
 
-        /// <summary>Like Unity, the first read gives this renderer its own copy of the shared material.</summary>
+        /// <summary>Like Unity, the first read gives this renderer its own material.</summary>
         public Material material
         {
             get
             {
                 if (own == null)
-                    own = sharedMaterial == null ? new Material() : new Material(sharedMaterial);
+                    own = new Material();
                 return own;
             }
-            set { own = value; }
         }
     }
 
@@ -277,28 +221,18 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
     }
 
     public class TrailRenderer : Renderer
     {
         public Color startColor = Color.white;
-        public Color endColor = Color.white;
         public float startWidth = 0.1f;
-        public float endWidth;
-        public float time = 1f;
-    }
-
-    public struct ParticleSystemMinMaxGradient
-    {
-        public Color color;
     }
 
     public class ParticleSystem : Component
     {
-        internal ParticleSystemMinMaxGradient startColorValue = new ParticleSystemMinMaxGradient { color = Color.white };
+        internal Color startColor = Color.white;
         public bool isPlaying;
-        public int playCount;
 
         public struct MinMaxGradient
         {
@@ -316,8 +250,8 @@ namespace UnityEngine
 
             public MinMaxGradient startColor
             {
-                get { return new MinMaxGradient { color = system.startColorValue.color }; }
-                set { system.startColorValue.color = value.color; }
+                get { return new MinMaxGradient { color = system.startColor }; }
+                set { system.startColor = value.color; }
             }
         }
 
@@ -329,12 +263,6 @@ namespace UnityEngine
         public void Play()
         {
             isPlaying = true;
-            playCount++;
-        }
-
-        public void Stop()
-        {
-            isPlaying = false;
         }
     }
 
@@ -348,10 +276,7 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool loop;
-        public bool mute;
-        public bool playOnAwake = true;
         public float time;
-        public int playCount;
         bool playing;
         double startedAt;
 
@@ -364,36 +289,18 @@ namespace UnityEngine
         {
             playing = true;
             time = 0;
-            playCount++;
             startedAt = Time.unscaledTimeAsDouble;
-        }
-
-        public void PlayOneShot(AudioClip oneShot)
-        {
-            playCount++;
-        }
-
-        public void Stop()
-        {
-            playing = false;
-        }
-
-        public void Pause()
-        {
-            playing = false;
         }
     }
 
     /// <summary>An HTTP GET; a failed request ends with empty text.</summary>
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task<string> request;
-        public readonly string url;
 
         public WWW(string url)
         {
-            this.url = url;
             request = client.GetStringAsync(url);
         }
 
@@ -409,11 +316,6 @@ namespace UnityEngine
             return true;
         }
 
-        public bool isDone
-        {
-            get { return request.IsCompleted; }
-        }
-
         public string text
         {
             get
@@ -423,22 +325,9 @@ namespace UnityEngine
             }
         }
 
-        public string error
-        {
-            get
-            {
-                WaitDone();
-                return request.IsCompletedSuccessfully ? null : (request.Exception == null ? "timeout" : request.Exception.InnerException.Message);
-            }
-        }
-
         public static string EscapeURL(string s)
         {
             return System.Net.WebUtility.UrlEncode(s);
-        }
-
-        public void Dispose()
-        {
         }
     }
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<MonoBehaviour> startQueue = new List<MonoBehaviour>();
-        static readonly List<KeyValuePair<double, Action>> timers = new List<KeyValuePair<double, Action>>();
         static readonly Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
         static readonly List<string> sceneOrder = new List<string>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
@@ -39,7 +38,13 @@ namespace UnityEngine
         /// <summary>The objects of the loaded scene and those kept across loads, in the order made.</summary>
         public static List<GameObject> Live()
         {
-            return objects.Where(go => go.InScene).ToList();
+            return InScene().ToList();
+        }
+
+        /// <summary>The same objects, read as they are: for look-ups that change nothing on the way.</summary>
+        internal static IEnumerable<GameObject> InScene()
+        {
+            return objects.Where(go => go.InScene);
         }
 
         public static void RegisterScene(string name, Action builder)
@@ -47,11 +52,6 @@ namespace UnityEngine
             sceneBuilders[name] = builder;
             if (!sceneOrder.Contains(name))
                 sceneOrder.Add(name);
-        }
-
-        public static bool HasScene(string name)
-        {
-            return sceneBuilders.ContainsKey(name);
         }
 
         internal static void RequestScene(string name)
@@ -167,11 +167,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void Later(float seconds, Action action)
-        {
-            timers.Add(new KeyValuePair<double, Action>(Time.timeAsDouble + seconds, action));
-        }
-
         /// <summary>Runs one frame of 1/60 s unscaled time.</summary>
         public static void Frame()
         {
@@ -214,15 +209,6 @@ namespace UnityEngine
                         mb.StopCoroutine(co);
                     else if (!co.done && co.Ready())
                         co.Step();
-                }
-            }
-
-            foreach (KeyValuePair<double, Action> timer in timers.ToArray())
-            {
-                if (Time.timeAsDouble >= timer.Key)
-                {
-                    timers.Remove(timer);
-                    Guard(timer.Value);
                 }
             }
 
@@ -274,7 +260,6 @@ namespace UnityEngine
             }
             objects.Clear();
             startQueue.Clear();
-            timers.Clear();
             pendingScene = null;
             activeScene = "";
             quitRequested = false;
@@ -313,10 +298,6 @@ namespace UnityEngine
         {
             this.seconds = seconds;
         }
-    }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
     }
 
     public sealed class Coroutine : YieldInstruction

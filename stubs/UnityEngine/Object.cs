@@ -71,11 +71,6 @@ namespace UnityEngine
                 obj.destroyed = true;
         }
 
-        public static void Destroy(Object obj, float t)
-        {
-            Engine.Later(t, () => Destroy(obj));
-        }
-
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj is Component c ? c.gameObject : obj as GameObject;
@@ -110,7 +105,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (GameObject go in Engine.Live())
+            foreach (GameObject go in Engine.InScene())
             {
                 if (!go.activeInHierarchy)
                     continue;
@@ -134,10 +129,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -145,12 +136,6 @@ namespace UnityEngine
             ownTransform = new Transform();
             Attach(ownTransform);
             Engine.Register(this);
-        }
-
-        public GameObject(string name, params Type[] types) : this(name)
-        {
-            foreach (Type type in types)
-                AddComponent(type);
         }
 
         public Transform transform
@@ -187,11 +172,6 @@ namespace UnityEngine
                 Engine.Wake(this);
             else
                 Engine.Sleep(this);
-        }
-
-        public bool CompareTag(string other)
-        {
-            return tag == other;
         }
 
         RectTransform ReplaceTransform()
@@ -263,20 +243,6 @@ namespace UnityEngine
             return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            T found = GetComponent<T>();
-            if (found != null)
-                return found;
-            foreach (Transform child in transform.children)
-            {
-                found = child.gameObject.GetComponentInChildren<T>();
-                if (found != null)
-                    return found;
-            }
-            return default(T);
-        }
-
         public void SendMessage(string methodName)
         {
             foreach (Component c in components.ToArray())
@@ -307,7 +273,7 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            foreach (GameObject go in Engine.Live())
+            foreach (GameObject go in Engine.InScene())
             {
                 if (go.name == name && go.activeInHierarchy)
                     return go;
@@ -317,7 +283,7 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            foreach (GameObject go in Engine.Live())
+            foreach (GameObject go in Engine.InScene())
             {
                 if (go.tag == tag && go.activeInHierarchy)
                     return go;
@@ -327,12 +293,7 @@ namespace UnityEngine
 
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
-            return Engine.Live().Where(go => go.tag == tag && go.activeInHierarchy).ToArray();
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
+            return Engine.InScene().Where(go => go.tag == tag && go.activeInHierarchy).ToArray();
         }
     }
 
@@ -373,31 +334,6 @@ namespace UnityEngine
             return owner.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return owner.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return owner.GetComponents<T>();
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            return owner.GetComponentInChildren<T>();
-        }
-
-        public bool CompareTag(string other)
-        {
-            return owner.tag == other;
-        }
-
-        public void SendMessage(string methodName)
-        {
-            owner.SendMessage(methodName);
-        }
-
         internal virtual void DestroyComponent()
         {
             destroyed = true;
@@ -413,11 +349,6 @@ namespace UnityEngine
         {
             get { return isEnabled; }
             set { isEnabled = value; }
-        }
-
-        public bool isActiveAndEnabled
-        {
-            get { return isEnabled && gameObject.activeInHierarchy; }
         }
     }
 
@@ -493,34 +424,5 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute
     {
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class HideInInspector : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class HeaderAttribute : Attribute
-    {
-        public HeaderAttribute(string header)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TooltipAttribute : Attribute
-    {
-        public TooltipAttribute(string tooltip)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class RangeAttribute : Attribute
-    {
-        public RangeAttribute(float min, float max)
-        {
-        }
     }
 }

@@ -19,11 +19,8 @@ namespace UnityEngine
         public static float deltaTime { get { return frameDelta; } }
         public static float unscaledDeltaTime { get { return unscaledFrameDelta; } }
         public static float time { get { return (float)now; } }
-        public static float unscaledTime { get { return (float)unscaledNow; } }
-        public static float realtimeSinceStartup { get { return (float)unscaledNow; } }
         public static double timeAsDouble { get { return now; } }
         public static double unscaledTimeAsDouble { get { return unscaledNow; } }
-        public static int frameCount { get { return Engine.frameCount; } }
 
         public static float timeScale
         {
@@ -85,7 +82,6 @@ namespace UnityEngine
     {
         static bool down;
         static bool up;
-        static bool held;
         static readonly List<Touch> touches = new List<Touch>();
         static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         static GameObject pressedObject;
@@ -93,7 +89,6 @@ namespace UnityEngine
         public static Vector3 mousePosition;
 
         public static int touchCount { get { return touches.Count; } }
-        public static bool anyKeyDown { get { return down || keys.Count > 0; } }
 
         public static Touch GetTouch(int index)
         {
@@ -110,11 +105,6 @@ namespace UnityEngine
             return button == 0 && up;
         }
 
-        public static bool GetMouseButton(int button)
-        {
-            return button == 0 && held;
-        }
-
         public static bool GetKeyDown(KeyCode key)
         {
             return keys.Contains(key);
@@ -125,7 +115,6 @@ namespace UnityEngine
         {
             mousePosition = screenPoint;
             down = true;
-            held = true;
             touches.Clear();
             touches.Add(new Touch { position = screenPoint, phase = TouchPhase.Began });
         }
@@ -134,7 +123,6 @@ namespace UnityEngine
         public static void Release()
         {
             up = true;
-            held = false;
             touches.Clear();
             touches.Add(new Touch { position = mousePosition, phase = TouchPhase.Ended });
         }
@@ -204,20 +192,10 @@ namespace UnityEngine
         public static string persistentDataPath = Path.Combine(Directory.GetCurrentDirectory(), "save");
         public static int targetFrameRate = -1;
 
-        public static bool isEditor
-        {
-            get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; }
-        }
-
         public static void Quit()
         {
             Debug.Log("Application.Quit");
             Engine.quitRequested = true;
-        }
-
-        public static void OpenURL(string url)
-        {
-            Debug.Log("OpenURL " + url);
         }
     }
 
@@ -232,13 +210,11 @@ namespace UnityEngine
         public static int width = 1920;
         public static int height = 1080;
         public static int sleepTimeout = SleepTimeout.SystemSetting;
-        public static bool fullScreen;
 
         public static void SetResolution(int w, int h, bool full)
         {
             width = w;
             height = h;
-            fullScreen = full;
         }
     }
 
