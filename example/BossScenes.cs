@@ -41,8 +41,7 @@ public static class BossScenes
             Make.Text("bossSelectName" + stage, select.transform, 0, -80, names[stage]);
         }
         Make.Text("dailyBossText", canvas, 0, 400).gameObject.Add<dailyBossTextScript>();
-        goMainScene back = Make.Button("bossSelectBack", canvas, null, -800, 450).Add<goMainScene>();
-        back.GetComponent<EventTrigger>().Add(EventTriggerType.PointerClick, back.GoBack);
+        Make.BackButton(canvas, -800, 450, "bossSelectBack");
     }
 
     static void BuildFight(int stage)

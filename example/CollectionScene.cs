@@ -1,6 +1,5 @@
 // The host's collectionScene: the axe collection's scroll content filled from the item prefab, the canvas it raycasts, and the way back.
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class CollectionScene
@@ -37,8 +36,6 @@ public static class CollectionScene
         collection.collectionPrefab = itemPrefab;
         collection.collectionParent = content;
 
-        GameObject back = Make.Button("goMainScene", canvas, null, -850, 490);
-        goMainScene go = back.Add<goMainScene>();
-        back.GetComponent<EventTrigger>().Add(EventTriggerType.PointerClick, go.GoBack);
+        Make.BackButton(canvas, -850, 490);
     }
 }

@@ -147,14 +147,12 @@ public static class MainScene
         Make.Localized("noticeText", notice.transform, 40, 0, 100);
         Make.Button("noticeClose", notice.transform, noticeClose.Close, 0, -250);
         GameObject bugNotice = Make.Panel("BugNotice", canvas);
-        ClosePanel bugClose = Make.Button("bugNoticeClose", bugNotice.transform, null, 0, -250).Add<ClosePanel>();
-        bugClose.targetPanel = bugNotice;
-        bugClose.GetComponent<EventTrigger>().Add(EventTriggerType.PointerClick, bugClose.Close);
+        Make.Closer("bugNoticeClose", bugNotice);
 
         GameObject savePanel = Make.Panel("savePanel", canvas);
-        Closer("savePanelClose", savePanel);
+        Make.Closer("savePanelClose", savePanel);
         GameObject saveNotExit = Make.Panel("savePanelNotExit", canvas);
-        Closer("savePanelNotExitClose", saveNotExit);
+        Make.Closer("savePanelNotExitClose", saveNotExit);
 
         GameObject couponInput = Make.Panel("cristalCouponInput", canvas);
         GameObject couponDenied = Make.Panel("couponDenied", canvas);
@@ -169,8 +167,8 @@ public static class MainScene
         coupons.couponFormGetCristal = Make.Text("couponReward", couponSuccess.transform);
         Make.Button("couponButton", canvas, coupons.OpenCodeInput, 800, -200, "button");
         Make.Button("couponConfirm", couponInput.transform, coupons.AdmitCouponInput, 0, -200);
-        Closer("couponDeniedClose", couponDenied);
-        Closer("couponSuccessClose", couponSuccess);
+        Make.Closer("couponDeniedClose", couponDenied);
+        Make.Closer("couponSuccessClose", couponSuccess);
 
         GameObject bossCharge = Make.Panel("bossCharge", canvas);
         ClosePanel chargeClose = bossCharge.Add<ClosePanel>();
@@ -194,13 +192,6 @@ public static class MainScene
         SaveButtonScript save = saveButton.Add<SaveButtonScript>();
         save.savePanel = savePanel;
         saveButton.GetComponent<EventTrigger>().Add(EventTriggerType.PointerClick, save.SaveData);
-    }
-
-    static void Closer(string name, GameObject panel)
-    {
-        ClosePanel close = Make.Button(name, panel.transform, null, 0, -250).Add<ClosePanel>();
-        close.targetPanel = panel;
-        close.GetComponent<EventTrigger>().Add(EventTriggerType.PointerClick, close.Close);
     }
 
     /// <summary>The upgrade buttons with their panel, and the buttons to the other scenes.</summary>

@@ -94,6 +94,22 @@ public static class Make
         return sprites;
     }
 
+    /// <summary>A button that closes its panel through the game's ClosePanel.</summary>
+    public static GameObject Closer(string name, GameObject panel, float x = 0, float y = -250)
+    {
+        ClosePanel close = Button(name, panel.transform, null, x, y).AddComponent<ClosePanel>();
+        close.targetPanel = panel;
+        close.GetComponent<EventTrigger>().Add(EventTriggerType.PointerClick, close.Close);
+        return close.gameObject;
+    }
+
+    /// <summary>The button back to mainScene through the game's goMainScene, which also takes the back key.</summary>
+    public static void BackButton(Transform canvas, float x, float y, string name = "goMainScene")
+    {
+        goMainScene back = Button(name, canvas, null, x, y).AddComponent<goMainScene>();
+        back.GetComponent<EventTrigger>().Add(EventTriggerType.PointerClick, back.GoBack);
+    }
+
     /// <summary>A button that loads another scene through the game's SceneMove.</summary>
     public static GameObject SceneButton(string name, Transform parent, string sceneName, float x = 0, float y = 0, string tag = null)
     {

@@ -37,6 +37,6 @@ public static class RankingScene
         GameObject board = Make.Button("leaderboardButton", canvas, null, 700, -200);
         RankingSystem playGames = board.Add<RankingSystem>();
         board.GetComponent<EventTrigger>().Add(EventTriggerType.PointerClick, playGames.RankButtonClick);
-        SettingScene.BackButton(canvas);
+        Make.BackButton(canvas, -850, 450);
     }
 }

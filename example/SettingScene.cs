@@ -1,6 +1,5 @@
 // The host's settingScene: the volume sliders, login, register and cloud save.
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class SettingScene
@@ -47,7 +46,7 @@ public static class SettingScene
         cloud.saveSuccessPanel = Message("saveSuccess", canvas);
         cloud.loadSuccessPanel = Message("loadSuccess", canvas);
 
-        BackButton(canvas);
+        Make.BackButton(canvas, -850, 450);
     }
 
     /// <summary>A volume slider at its serialized value 1, its change bound to AdjustVolumesScript.</summary>
@@ -69,17 +68,7 @@ public static class SettingScene
     static GameObject Message(string name, Transform canvas)
     {
         GameObject panel = Make.Panel(name, canvas);
-        ClosePanel close = Make.Button(name + "Close", panel.transform, null, 0, -250).Add<ClosePanel>();
-        close.targetPanel = panel;
-        close.GetComponent<EventTrigger>().Add(EventTriggerType.PointerClick, close.Close);
+        Make.Closer(name + "Close", panel);
         return panel;
-    }
-
-    /// <summary>The button back to mainScene; its script also takes the back key.</summary>
-    public static void BackButton(Transform canvas)
-    {
-        GameObject back = Make.Button("goMainScene", canvas, null, -850, 450);
-        goMainScene go = back.Add<goMainScene>();
-        back.GetComponent<EventTrigger>().Add(EventTriggerType.PointerClick, go.GoBack);
     }
 }

@@ -22,8 +22,7 @@ public static class ShopScene
         Transform canvas = Make.Canvas();
         Make.Text("coinText", canvas, 500, 490).gameObject.Add<coinUiScript>();
         Make.Text("cristalText", canvas, 800, 490).gameObject.Add<cristalUiScript>();
-        GameObject back = Make.Button("goMainScene", canvas, null, -850, 490);
-        back.GetComponent<EventTrigger>().Add(EventTriggerType.PointerClick, back.Add<goMainScene>().GoBack);
+        Make.BackButton(canvas, -850, 490);
 
         GameObject petTab = Tab("petTab", canvas, -400);
         for (int i = 0; i < petPrices.Length; i++)

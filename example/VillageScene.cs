@@ -36,7 +36,7 @@ public static class VillageScene
         EventTrigger buy = Make.Button("buyButton", purchase.transform, null, -150, -220).GetComponent<EventTrigger>();
         buy.Add(EventTriggerType.PointerDown, ev => manager.CallDelegateMethd());
         buy.Add(EventTriggerType.PointerUp, ev => manager.CallDelegateCancel());
-        Closer("purchaseClose", purchase, 150, -220);
+        Make.Closer("purchaseClose", purchase, 150, -220);
 
         for (int id = 0; id < costs.Length; id++)
         {
@@ -60,7 +60,7 @@ public static class VillageScene
         board.GetComponent<EventTrigger>().Add(EventTriggerType.PointerClick, ev => boardScript.CallRedirection());
         GameObject ad = Make.Panel("advertisementPanel", canvas);
         Make.Text("adNameIndicator", ad.transform, 0, 200).gameObject.Add<adNameIndicator>();
-        GameObject confirm = Closer("advertisementClose", ad, 0, -200);
+        GameObject confirm = Make.Closer("advertisementClose", ad, 0, -200);
         adjustGetCristalAdvertiseText reward = Make.Text("adRewardText", confirm.transform).gameObject.Add<adjustGetCristalAdvertiseText>();
         reward.crystalImage = Make.Image("adCrystalImage", confirm.transform, 60, 0, 40, 40).gameObject;
 
@@ -69,17 +69,6 @@ public static class VillageScene
         Make.Text("cristalText", canvas, -400, 480).gameObject.Add<cristalUiScript>();
         Make.Text("RevenueBonusIndicator", canvas, 0, 480).gameObject.Add<RevenueBonusIndicator>();
         Make.Text("perSecondIndicator", canvas, 400, 480).gameObject.Add<perSecondIndicator>();
-        GameObject back = Make.Button("goMainScene", canvas, null, -850, 400);
-        goMainScene go = back.Add<goMainScene>();
-        back.GetComponent<EventTrigger>().Add(EventTriggerType.PointerClick, go.GoBack);
-    }
-
-    /// <summary>A button that closes the panel through ClosePanel.</summary>
-    static GameObject Closer(string name, GameObject panel, float x, float y)
-    {
-        ClosePanel close = Make.Button(name, panel.transform, null, x, y).Add<ClosePanel>();
-        close.targetPanel = panel;
-        close.GetComponent<EventTrigger>().Add(EventTriggerType.PointerClick, close.Close);
-        return close.gameObject;
+        Make.BackButton(canvas, -850, 400);
     }
 }
