@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.Json;
 using System.Threading;
 
 namespace GameServerStub
@@ -160,12 +161,6 @@ namespace GameServerStub
                 path = path.Substring(0, mark);
             }
             path = path.TrimStart('/');
-            // IAPResult writes "cheatUser=ID&crystal=..." with no '?'.
-            if (path.StartsWith("cheatUser=", StringComparison.Ordinal))
-            {
-                query = "id=" + path.Substring("cheatUser=".Length) + (query.Length > 0 ? "&" + query : string.Empty);
-                path = "cheatUser";
-            }
             Dictionary<string, string> q = ParseQuery(query);
 
             lock (gate)
@@ -257,17 +252,12 @@ namespace GameServerStub
             }
             List<string> ids = new List<string>(topScores.Keys);
             ids.Sort((a, b) => topScores[a] != topScores[b] ? topScores[b].CompareTo(topScores[a]) : topOrder[a].CompareTo(topOrder[b]));
-            StringBuilder json = new StringBuilder("[");
+            List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
             for (int i = 0; i < ids.Count && i < TopCount; i++)
             {
-                if (i > 0)
-                {
-                    json.Append(',');
-                }
-                json.Append("{\"id\":\"").Append(JsonEscape(ids[i])).Append("\",\"score\":\"")
-                    .Append(topScores[ids[i]].ToString(CultureInfo.InvariantCulture)).Append("\"}");
+                rows.Add(new Dictionary<string, string> { { "id", ids[i] }, { "score", topScores[ids[i]].ToString(CultureInfo.InvariantCulture) } });
             }
-            return json.Append(']').ToString();
+            return JsonSerializer.Serialize(rows);
         }
 
         // getRanking: the top percent a score stands in among the posted scores, 1 to 100
@@ -347,27 +337,6 @@ namespace GameServerStub
             {
                 return s;
             }
-        }
-
-        static string JsonEscape(string s)
-        {
-            StringBuilder sb = new StringBuilder();
-            foreach (char c in s)
-            {
-                if (c == '"' || c == '\\')
-                {
-                    sb.Append('\\').Append(c);
-                }
-                else if (c < ' ')
-                {
-                    sb.Append("\\u").Append(((int)c).ToString("x4"));
-                }
-                else
-                {
-                    sb.Append(c);
-                }
-            }
-            return sb.ToString();
         }
     }
 }
