@@ -11,11 +11,6 @@ public class BossTests : Play
         return SceneManager.GetActiveScene().name;
     }
 
-    static string Label(string name)
-    {
-        return GameObject.Find(name).GetComponent<Text>().text;
-    }
-
     static BossHp Boss()
     {
         return GameObject.FindGameObjectWithTag("boss").GetComponent<BossHp>();
@@ -40,10 +35,10 @@ public class BossTests : Play
         Assert.Equal(4, (int)playerData.dailyBoss);
 
         Host.Do("wait 1.3");
-        string typed = Label("bossNameText");
+        string typed = Shown("bossNameText");
         Assert.True(typed.Length > 0 && typed != "Stump Golem" && "Stump Golem".StartsWith(typed), typed);
         Host.Do("wait 1");
-        Assert.Equal("Stump Golem", Label("bossNameText"));
+        Assert.Equal("Stump Golem", Shown("bossNameText"));
 
         for (int i = 0; i < 40 && Boss().hp > 0; i++)
             Host.Do("tap");
@@ -132,7 +127,7 @@ public class BossTests : Play
         Host.Do("tap");
         Host.Do("wait 0.3");
         Assert.Equal(hp, Boss().hp);
-        Assert.Equal(shown, Label("hitHpText(Clone)"));
+        Assert.Equal(shown, Shown("hitHpText(Clone)"));
     }
 
     [Theory]

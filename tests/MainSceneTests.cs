@@ -1,17 +1,11 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The jobs of the main scene: throws, pets, ads, upgrades, share, sky, and the panels on its screen.</summary>
 public class MainSceneTests : Play
 {
-    static string Shown(string name)
-    {
-        return GameObject.Find(name).GetComponent<Text>().text;
-    }
-
     static bool Logged(string start)
     {
         return Debug.lines.Any(line => line.StartsWith(start));

@@ -36,11 +36,6 @@ public class OnlineTests : Play, IDisposable
         return Convert.ToHexString(SHA256.HashData(Encoding.ASCII.GetBytes(pw))).ToLowerInvariant();
     }
 
-    static string Shown(string name)
-    {
-        return GameObject.Find(name).GetComponent<Text>().text;
-    }
-
     [Fact]
     public void TheVolumesFollowTheSlidersAndAreSaved()
     {

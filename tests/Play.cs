@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>A test that plays from the host's start: its scenes and prefabs, mainScene loaded, the notice closed.</summary>
 public abstract class Play : Fresh
@@ -19,6 +20,11 @@ public abstract class Play : Fresh
     protected static bool Open(string panel)
     {
         return GameObject.Find(panel).transform.localScale.x >= 0.5f;
+    }
+
+    protected static string Shown(string name)
+    {
+        return GameObject.Find(name).GetComponent<Text>().text;
     }
 
     /// <summary>Taps to start the power bar, waits until it shows the power, taps to throw.</summary>

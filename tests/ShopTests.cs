@@ -17,11 +17,6 @@ public class ShopTests : Play
             Host.Do("click " + tab + "TabButton");
     }
 
-    static string Shown(string name)
-    {
-        return GameObject.Find(name).GetComponent<Text>().text;
-    }
-
     [Theory]
     [InlineData(0, 10000, 0, true)]
     [InlineData(0, 9999, 0, false)]

@@ -1,16 +1,10 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Job 8: the village's buildings, their prices, revenue and the altar's buffs; job 5's banner.</summary>
 public class VillageTests : Play
 {
-    static string Shown(string name)
-    {
-        return GameObject.Find(name).GetComponent<Text>().text;
-    }
-
     /// <summary>A save holding one building's level and revenue and the altar's level; the game starts and goes to the village.</summary>
     static void Village(int id, int level, int altar, ulong revenue = 0)
     {
