@@ -4,20 +4,14 @@ using UnityEngine;
 
 namespace CodeStage.AntiCheat.Detectors
 {
-    public class ObscuredCheatingDetector : MonoBehaviour
+    public class ObscuredCheatingDetector : Detector<ObscuredCheatingDetector>
     {
-        public static ObscuredCheatingDetector Instance { get; private set; }
-
-        public Action detectionCallback;
         public bool cheatingDetected;
         bool callbackCalled;
 
         public static void StartDetection(Action callback)
         {
-            GameObject detectorObject = new GameObject("ObscuredCheatingDetector");
-            DontDestroyOnLoad(detectorObject);
-            Instance = detectorObject.AddComponent<ObscuredCheatingDetector>();
-            Instance.detectionCallback = callback;
+            Create(callback);
         }
 
         // Called by the obscured types when a read finds the value and its hidden copy apart.

@@ -4,11 +4,8 @@ using UnityEngine;
 
 namespace CodeStage.AntiCheat.Detectors
 {
-    public class SpeedHackDetector : MonoBehaviour
+    public class SpeedHackDetector : Detector<SpeedHackDetector>
     {
-        public static SpeedHackDetector Instance { get; private set; }
-
-        public Action detectionCallback;
         public float maxDriftSeconds = 1f;
         System.Diagnostics.Stopwatch stopwatch;
         long startTickCount;
@@ -16,10 +13,7 @@ namespace CodeStage.AntiCheat.Detectors
 
         public static void StartDetection(Action callback)
         {
-            GameObject detectorObject = new GameObject("SpeedHackDetector");
-            DontDestroyOnLoad(detectorObject);
-            Instance = detectorObject.AddComponent<SpeedHackDetector>();
-            Instance.detectionCallback = callback;
+            Create(callback);
         }
 
         void Awake()

@@ -4,11 +4,8 @@ using UnityEngine;
 
 namespace CodeStage.AntiCheat.Detectors
 {
-    public class TimeCheatingDetector : MonoBehaviour
+    public class TimeCheatingDetector : Detector<TimeCheatingDetector>
     {
-        public static TimeCheatingDetector Instance { get; private set; }
-
-        public Action detectionCallback;
         public Action checkPassedCallback;
         public float maxJumpSeconds = 60f;
         public float checkIntervalSeconds = 1f;
@@ -21,10 +18,7 @@ namespace CodeStage.AntiCheat.Detectors
         // maxJumpSeconds null keeps the default.
         public static void StartDetection(Action callback, Action checkPassedCallback, float? maxJumpSeconds)
         {
-            GameObject detectorObject = new GameObject("TimeCheatingDetector");
-            DontDestroyOnLoad(detectorObject);
-            Instance = detectorObject.AddComponent<TimeCheatingDetector>();
-            Instance.detectionCallback = callback;
+            Create(callback);
             Instance.checkPassedCallback = checkPassedCallback;
             if (maxJumpSeconds.HasValue)
             {
