@@ -91,12 +91,15 @@ public class MainSceneTests : Play
         StartGame();
         playerData.pets[0] = 1;
         playerData.pets[1] = 1;
+        playerData.pets[6] = 1;
         Host.Do("tap");
         UntilResult();
 
+        Assert.True(Open("resultPanel"));
         Assert.True(playerData.getTrunks > 0);
         Assert.Equal((ulong)(playerData.getTrunks * 5), (ulong)playerData.trunks);
-        Assert.True(Logged("pet0 ") && Logged("pet1 "));
+        Assert.True(Logged("pet0 ") && Logged("pet1 ") && Logged("pet6 "));
+        Assert.False(Logged("Exception"));
     }
 
     [Theory]
