@@ -1,4 +1,4 @@
-// The host's collectionScene: the axe collection's scroll content filled from the item prefab, the canvas it raycasts, and the way back.
+// The host's collectionScene: the axe collection's scroll view and its content filled from the item prefab, the canvas it raycasts, and the way back.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -30,8 +30,10 @@ public static class CollectionScene
     {
         Transform canvas = Make.Canvas();
 
-        // The content's top-left sits near the screen's top-left, so the first two rows are on screen.
-        GameObject content = Make.UI("collectionContent", canvas, -800, 450, 1720, 0);
+        // A scroll view the size of the screen; its content's top-left starts at the screen's top, so the first two rows are on screen.
+        ScrollRect scroll = Make.UI("collectionScrollView", canvas, 0, 0, 1920, 1080).Add<ScrollRect>();
+        GameObject content = Make.UI("collectionContent", scroll.transform, -800, 540, 1720, 0);
+        scroll.content = (RectTransform)content.transform;
         CollectionSystem collection = Make.Obj("CollectionSystem").Add<CollectionSystem>();
         collection.collectionPrefab = itemPrefab;
         collection.collectionParent = content;

@@ -78,6 +78,12 @@ public static class Host
             case "tap":
                 Tap(arg == null ? new Vector2(960, 540) : rest != null ? new Vector2(Number(arg), Number(rest)) : ScreenPoint(Named(arg)));
                 return "";
+            case "swipe":
+                string[] to = (rest ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                if (to.Length != 3)
+                    throw new ArgumentException("usage: swipe X1 Y1 X2 Y2");
+                Swipe(new Vector2(Number(arg), Number(to[0])), new Vector2(Number(to[1]), Number(to[2])));
+                return "";
             case "click":
                 Pointer(arg, EventTriggerType.PointerClick);
                 return "";
@@ -132,10 +138,32 @@ public static class Host
     /// <summary>A finger down at a screen point, lifted the next frame.</summary>
     public static void Tap(Vector2 point)
     {
-        Input.Press(point);
+        Input.Press(OnScreen(point));
         Engine.Frame();
         Input.Release();
         Engine.Frame();
+    }
+
+    /// <summary>A finger down at one screen point, moved to the other over ten frames and lifted there.</summary>
+    public static void Swipe(Vector2 from, Vector2 to)
+    {
+        OnScreen(to);
+        Input.Press(OnScreen(from));
+        Engine.Frame();
+        for (int step = 1; step <= 10; step++)
+        {
+            Input.mousePosition = from + (to - from) * (step / 10f);
+            Engine.Frame();
+        }
+        Input.Release();
+        Engine.Frame();
+    }
+
+    static Vector2 OnScreen(Vector2 point)
+    {
+        if (point.x < 0 || point.x > 1920 || point.y < 0 || point.y > 1080)
+            throw new ArgumentException(point + " is outside the 1920x1080 screen");
+        return point;
     }
 
     /// <summary>Where the object is on screen: canvas pixels for UI, the camera's mapping for the world.</summary>

@@ -47,6 +47,26 @@ public class CollectionTests : Play
         Assert.Equal("ImageResources/axes/2", AxeSprite());
     }
 
+    [Fact]
+    public void ASwipeScrollsTheCollectionToTheThirdRow()
+    {
+        OpenCollection(8);
+        Assert.Throws<System.ArgumentException>(() => Host.Do("tap 740 -170"));
+        Host.Do("swipe 960 200 960 900");
+        Assert.Equal(-1, (int)playerData.skinId);
+        Assert.Equal(new Vector2(740, 530), Host.ScreenPoint(Item(8)));
+
+        Host.Do("tap 740 530");
+        Assert.Equal(8, (int)playerData.skinId);
+        Host.Do("swipe 960 900 960 0");
+        Assert.Equal(830, Host.ScreenPoint(Item(-1)).y);
+        Host.Do("click goMainScene");
+        Host.Do("wait 0.1");
+        Throw(50);
+        Host.Do("wait 0.5");
+        Assert.Equal("ImageResources/axes/8", AxeSprite());
+    }
+
     [Theory]
     [InlineData(10, 1)]
     [InlineData(11, -1)]

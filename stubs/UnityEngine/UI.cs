@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.UI: canvas, graphics, buttons, sliders, input fields and the graphic raycaster.
+// Stand-in for Unity's UnityEngine.UI: canvas, graphics, buttons, sliders, input fields, a vertical scroll view and the graphic raycaster.
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -84,6 +84,32 @@ namespace UnityEngine.UI
         public string text = "";
         public OnChangeEvent onValueChanged = new OnChangeEvent();
         public SubmitEvent onEndEdit = new SubmitEvent();
+    }
+
+    /// <summary>A vertical scroll view: its content (pivot at the top) follows a drag that began inside this rect, kept between the content's top and bottom.</summary>
+    public class ScrollRect : MonoBehaviour
+    {
+        public RectTransform content;
+        bool dragging;
+        float lastY;
+
+        void Update()
+        {
+            Vector3 center = transform.root.InverseTransformPoint(transform.position);
+            Vector2 size = ((RectTransform)transform).sizeDelta;
+            Vector3 pointer = Input.mousePosition - new Vector3(Screen.width / 2f, Screen.height / 2f);
+            if (Input.GetMouseButtonDown(0))
+                dragging = Mathf.Abs(pointer.x - center.x) <= size.x / 2 && Mathf.Abs(pointer.y - center.y) <= size.y / 2;
+            else if (dragging)
+            {
+                float top = size.y / 2;
+                float y = content.localPosition.y + Input.mousePosition.y - lastY;
+                content.localPosition = new Vector3(content.localPosition.x, Mathf.Clamp(y, top, top + System.Math.Max(0, content.sizeDelta.y - size.y)), 0);
+            }
+            if (Input.GetMouseButtonUp(0))
+                dragging = false;
+            lastY = Input.mousePosition.y;
+        }
     }
 
     public class GraphicRaycaster : Behaviour
