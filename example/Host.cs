@@ -209,10 +209,12 @@ public static class Host
         Engine.Frame();
     }
 
-    /// <summary>Every active text with its object's name, then every open panel.</summary>
+    /// <summary>The scene, the sky when one is set, every active text with its object's name, then every open panel.</summary>
     public static string Screen()
     {
         List<string> lines = new List<string> { "[" + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + "]" };
+        if (RenderSettings.skybox != null)
+            lines.Add("sky: " + RenderSettings.skybox.name);
         foreach (Text text in Texts())
             lines.Add(text.name + ": " + text.text.Replace("\n", " / "));
         foreach (GameObject panel in Make.panels)
@@ -255,6 +257,12 @@ public static class Host
         SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
         if (sprite != null && sprite.sprite != null)
             line += " sprite " + sprite.sprite.name;
+        Slider slider = go.GetComponent<Slider>();
+        if (slider != null)
+            line += " value " + slider.value.ToString(CultureInfo.InvariantCulture);
+        AudioSource audio = go.GetComponent<AudioSource>();
+        if (audio != null)
+            line += " volume " + audio.volume.ToString(CultureInfo.InvariantCulture);
         return line;
     }
 }

@@ -13,7 +13,7 @@ public class BGMSystem : MonoBehaviour {
 	}
 	void Update () {
 		if(SceneManager.GetActiveScene().name == "mainScene" || SceneManager.GetActiveScene().name == "bossSelect" || SceneManager.GetActiveScene().name == "collectionScene" || SceneManager.GetActiveScene().name == "shopScene" || SceneManager.GetActiveScene().name == "settingScene") {
-			GetComponent<AudioSource> ().volume = 1;
+			GetComponent<AudioSource> ().volume = playerData.bgmVolume;
 		} else {
 			GetComponent<AudioSource> ().volume = 0;
 		}

@@ -174,7 +174,7 @@ public class MainSceneTests : Play
         playerData.currentTime = throws;
         StartGame();
 
-        Assert.Equal("sky" + sky, RenderSettings.skybox.name);
+        Assert.Contains("sky: sky" + sky + System.Environment.NewLine, Host.Do("show"));
         Assert.Equal(interstitial, Logged("[Ads] interstitial shown"));
     }
 

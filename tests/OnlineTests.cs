@@ -41,10 +41,17 @@ public class OnlineTests : Play, IDisposable
     {
         StartGame();
         Host.Do("click settingButton");
-        AudioSource music = GameObject.Find("BGMSystem").GetComponent<AudioSource>();
-        GameObject.Find("bgmSlider").GetComponent<Slider>().value = 0.25f;
-        Assert.Equal(0.25f, music.volume);
+        Host.Do("slide bgmSlider 0.25");
+        Host.Do("wait 1");
+        Assert.EndsWith("volume 0.25", Host.Do("show BGMSystem"));
         Host.Do("slide fxSlider 0.5");
+        Assert.Contains("value 0.5", Host.Do("show fxSlider"));
+        Host.Do("click goMainScene");
+        Host.Do("wait 1");
+        Assert.EndsWith("volume 0.25", Host.Do("show BGMSystem"));
+        Host.Do("click villageButton");
+        Host.Do("wait 1");
+        Assert.EndsWith("volume 0", Host.Do("show BGMSystem"));
 
         playerData.bgmVolume = playerData.fxVolume = 1;
         SaveSystem.LoadSettingData();
