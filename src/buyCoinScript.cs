@@ -34,7 +34,7 @@ public class buyCoinScript : MonoBehaviour
         cost *= (ulong)((int)playerData.highScore * 5);
         if (VillageBuffSystem.GetBuffAltarStatus())
         {
-            cost = cost * (ulong)VillageBuffSystem.buffValues[5] / 100;
+            cost = cost + cost * (ulong)VillageBuffSystem.buffValues[5] / 100;
         }
         showText.text = cost.ToString() + " coin";
     }

@@ -70,13 +70,16 @@ public class ShopTests : Play
     }
 
     [Theory]
-    [InlineData("3", 1500, 2, 1500)]
-    [InlineData("6", 3000, 5, 0)]
-    [InlineData("-3", 0, 5, 0)]
-    public void CrystalsBuyFiveTimesTheHighScoreInCoinsEach(string count, int cost, int crystalsLeft, int coins)
+    [InlineData("3", 1500, 2, 1500, 0)]
+    [InlineData("3", 1890, 2, 1890, 1)]
+    [InlineData("6", 3000, 5, 0, 0)]
+    [InlineData("-3", 0, 5, 0, 0)]
+    public void CrystalsBuyFiveTimesTheHighScoreInCoinsEachPlusTheAltarsBuff(string count, int cost, int crystalsLeft, int coins, int altar)
     {
         playerData.highScore = 100;
         OpenShop(0, 5, "cristal");
+        playerData.villageLevels[7] = altar;
+        VillageBuffSystem.UpdateBuffValues();
         Host.Do("click buyCoinButton");
         Host.Do("wait 0.6");
         Host.Do("type coinInputField " + count);
