@@ -8,14 +8,27 @@ using CodeStage.AntiCheat.Detectors;
 
 /// <summary>
 /// Starts the three anti-cheat detectors, or re-enables a detector instance that already exists.
+/// The first instance is kept across scene loads, so the detectors' callbacks always reach a live
+/// one; later copies destroy themselves.
 /// </summary>
 public class CheatDetection : MonoBehaviour
 {
+    public static CheatDetection instance;
     public Text cheating;
     public string serverAddress = "http://203.0.113.10:3000/";
 
     void Start()
     {
+        if (instance == null)
+        {
+            instance = this;
+            DontDestroyOnLoad(gameObject);
+        }
+        else
+        {
+            Destroy(gameObject);
+        }
+
         //Cheat
         if (SpeedHackDetector.Instance == null)
         {

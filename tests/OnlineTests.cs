@@ -200,12 +200,22 @@ public class OnlineTests : Play, IDisposable
     }
 
     [Theory]
-    [InlineData("bob", 1)]
-    [InlineData("", 0)]
-    public void ATamperedValuePausesReportsTheUserAndQuits(string id, int reports)
+    [InlineData("bob", 1, false)]
+    [InlineData("", 0, false)]
+    [InlineData("bob", 1, true)]
+    public void ATamperedValuePausesReportsTheUserAndQuits(string id, int reports, bool afterSceneLoads)
     {
         StartGame();
         playerData.onlineId = id;
+        if (afterSceneLoads)
+        {
+            Throw(50);
+            UntilResult();
+            Host.Do("click buttonResultConfirm");
+            Host.Do("wait 1");
+            Host.Do("click shopButton");
+            Host.Do("wait 0.1");
+        }
         FieldInfo cristal = typeof(playerData).GetField("cristal");
         object value = cristal.GetValue(null);
         typeof(ObscuredInt).GetField("hiddenValue", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(value, 999);
