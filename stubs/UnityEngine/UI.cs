@@ -95,11 +95,9 @@ namespace UnityEngine.UI
 
         void Update()
         {
-            Vector3 center = transform.root.InverseTransformPoint(transform.position);
             Vector2 size = ((RectTransform)transform).sizeDelta;
-            Vector3 pointer = Input.mousePosition - new Vector3(Screen.width / 2f, Screen.height / 2f);
             if (Input.GetMouseButtonDown(0))
-                dragging = Mathf.Abs(pointer.x - center.x) <= size.x / 2 && Mathf.Abs(pointer.y - center.y) <= size.y / 2;
+                dragging = GraphicRaycaster.Contains(transform.root, (RectTransform)transform, Input.mousePosition);
             else if (dragging)
             {
                 float top = size.y / 2;
@@ -130,20 +128,23 @@ namespace UnityEngine.UI
                 return;
             Graphic graphic = node.GetComponent<Graphic>();
             RectTransform rect = node as RectTransform;
-            if (graphic != null && graphic.enabled && graphic.raycastTarget && rect != null && node != transform)
-            {
-                Vector3 local = transform.InverseTransformPoint(node.position);
-                Vector3 scale = node.lossyScale;
-                Vector3 own = transform.lossyScale;
-                float halfWidth = Mathf.Abs(rect.sizeDelta.x * scale.x / own.x) / 2;
-                float halfHeight = Mathf.Abs(rect.sizeDelta.y * scale.y / own.y) / 2;
-                float x = local.x + Screen.width / 2f;
-                float y = local.y + Screen.height / 2f;
-                if (Mathf.Abs(point.x - x) <= halfWidth && Mathf.Abs(point.y - y) <= halfHeight && halfWidth > 0 && halfHeight > 0)
-                    hits.Add(node.gameObject);
-            }
+            if (graphic != null && graphic.enabled && graphic.raycastTarget && rect != null && node != transform && Contains(transform, rect, point))
+                hits.Add(node.gameObject);
             foreach (Transform child in node.children)
                 Collect(child, point, hits);
+        }
+
+        /// <summary>Whether a screen point falls inside the rect, placed and scaled within the canvas that fills the screen.</summary>
+        internal static bool Contains(Transform canvas, RectTransform rect, Vector2 point)
+        {
+            Vector3 local = canvas.InverseTransformPoint(rect.position);
+            Vector3 scale = rect.lossyScale;
+            Vector3 own = canvas.lossyScale;
+            float halfWidth = Mathf.Abs(rect.sizeDelta.x * scale.x / own.x) / 2;
+            float halfHeight = Mathf.Abs(rect.sizeDelta.y * scale.y / own.y) / 2;
+            float x = local.x + Screen.width / 2f;
+            float y = local.y + Screen.height / 2f;
+            return Mathf.Abs(point.x - x) <= halfWidth && Mathf.Abs(point.y - y) <= halfHeight && halfWidth > 0 && halfHeight > 0;
         }
     }
 }
