@@ -79,6 +79,7 @@ public class CloudSaveScript : MonoBehaviour {
         SaveSystem.SaveTheGame();
         SaveSystem.SaveShopData();
         SaveSystem.SaveSettingData();
+        SaveSystem.SaveVillageData();
     }
 
     public string GetJsonData(string _id) {

@@ -68,8 +68,12 @@ public class OnlineTests : Play, IDisposable
         playerData.axeLevel = 3;
         playerData.pets[2] = 1;
         playerData.costumes[4] = true;
-        playerData.villageLevels[1] = 2;
-        playerData.villageRevenues[1] = 50;
+        Host.Do("click villageButton");
+        Host.Do("tap building0");
+        Host.Do("press buyButton");
+        Host.Do("release buyButton");
+        Host.Do("click goMainScene");
+        Host.Do("wait 0.6");
         Host.Do("click settingButton");
         Host.Do("click registerButton");
         Host.Do("type registerId bob");
@@ -94,17 +98,27 @@ public class OnlineTests : Play, IDisposable
             Host.Do("click loginConfirm");
             Host.Do("wait 1");
             Assert.True(Open("loadSuccess"));
-            Assert.Equal(123456UL, (ulong)playerData.trunks);
+            Assert.Equal(123356UL, (ulong)playerData.trunks); // less the hut's 100
             Assert.Equal(7, (int)playerData.cristal);
             Assert.Equal(3, (int)playerData.axeLevel);
             Assert.Equal(1, (int)playerData.pets[2]);
             Assert.True(playerData.costumes[4]);
-            Assert.Equal(2, (int)playerData.villageLevels[1]);
-            Assert.Equal(50UL, playerData.villageRevenues[1]);
+            Assert.Equal(1, (int)playerData.villageLevels[0]);
+            Assert.Equal(20UL, playerData.villageRevenues[0]);
             playerData.cristal = 0;
             Host.Do("click cloudLoad");
             Host.Do("wait 1");
             Assert.Equal(7, (int)playerData.cristal);
+
+            // The phone starts again and reads its saves: the loaded village is among them.
+            string phone = Application.persistentDataPath;
+            using (new NewPhone())
+            {
+                Application.persistentDataPath = phone;
+                Host.Setup(server.Address);
+                StartGame();
+                Assert.Equal("+20/min", Shown("perMinuteText"));
+            }
         }
     }
 
