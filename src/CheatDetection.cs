@@ -9,7 +9,7 @@ using CodeStage.AntiCheat.Detectors;
 /// <summary>
 /// Starts the three anti-cheat detectors, or re-enables a detector instance that already exists.
 /// The first instance is kept across scene loads, so the detectors' callbacks always reach a live
-/// one; later copies destroy themselves.
+/// one; later copies hand it their text and destroy themselves.
 /// </summary>
 public class CheatDetection : MonoBehaviour
 {
@@ -26,6 +26,7 @@ public class CheatDetection : MonoBehaviour
         }
         else
         {
+            instance.cheating = cheating;
             Destroy(gameObject);
         }
 

@@ -227,8 +227,6 @@ public class OnlineTests : Play, IDisposable
             UntilResult();
             Host.Do("click buttonResultConfirm");
             Host.Do("wait 1");
-            Host.Do("click shopButton");
-            Host.Do("wait 0.1");
         }
         FieldInfo cristal = typeof(playerData).GetField("cristal");
         object value = cristal.GetValue(null);
@@ -237,6 +235,7 @@ public class OnlineTests : Play, IDisposable
         Host.Do("wait 1");
         Assert.Equal(0f, Time.timeScale);
         Assert.True(Engine.quitRequested);
+        Assert.Equal("fuckyouCheat", Shown("cheatingText"));
         Assert.Equal(reports, server.CheatReports.Count(r => r.Id == "bob" && r.Reason == "cheating"));
         Assert.Equal(reports, server.CheatReports.Count);
     }
