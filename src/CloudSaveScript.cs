@@ -32,7 +32,7 @@ public class CloudSaveScript : MonoBehaviour {
     }
 
     IEnumerator SaveCoroutine(JSONObject jsonData) {
-        WWW wwwUri = new WWW(_address + "uploadSave?id=" + playerData.onlineId + "&data=" + Base64Encoding(jsonData.ToString()));
+        WWW wwwUri = new WWW(_address + "uploadSave?id=" + WWW.EscapeURL(playerData.onlineId) + "&data=" + WWW.EscapeURL(Base64Encoding(jsonData.ToString())));
         yield return wwwUri;
         if (wwwUri.text == "1") {
             Debug.Log("success!");
@@ -48,7 +48,7 @@ public class CloudSaveScript : MonoBehaviour {
     }
 
     IEnumerator LoadCoroutine() {
-        WWW wwwUri = new WWW(_address + "getSave?id=" + playerData.onlineId);
+        WWW wwwUri = new WWW(_address + "getSave?id=" + WWW.EscapeURL(playerData.onlineId));
         yield return wwwUri;
         if (wwwUri.text == "-1") {
             //id가 기존의 것과 다름.

@@ -4,15 +4,17 @@ using UnityEngine.UI;
 public class TextLocalization : MonoBehaviour {
 
     public int stringId;
+    bool shrunk;
 
     private void Start()
     {
         GetComponent<Text>().text = playerData.GetTranslation(stringId);
-        if (Application.systemLanguage == SystemLanguage.Korean)
+        if (Application.systemLanguage == SystemLanguage.Korean && !shrunk)
         {
-            // Shrinks Korean text to 80%, e.g. 30 becomes 24. Integer math truncates, and each
-            // call to UpdateText shrinks the size again.
+            // Shrinks Korean text to 80%, e.g. 30 becomes 24. Integer math truncates. Only once:
+            // Start or UpdateText, whichever runs first.
             GetComponent<Text>().fontSize = GetComponent<Text>().fontSize * 4 / 5;
+            shrunk = true;
         }
     }
 
@@ -21,9 +23,10 @@ public class TextLocalization : MonoBehaviour {
         // string id로 변경될 텍스트 csv 파일의 id 값을 지정해준다.
         stringId = id;
         GetComponent<Text>().text = playerData.GetTranslation(stringId);
-        if (Application.systemLanguage == SystemLanguage.Korean)
+        if (Application.systemLanguage == SystemLanguage.Korean && !shrunk)
         {
             GetComponent<Text>().fontSize = GetComponent<Text>().fontSize * 4 / 5;
+            shrunk = true;
         }
     }
 }

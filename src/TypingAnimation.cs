@@ -84,6 +84,7 @@ public class TypingAnimation : MonoBehaviour
                 if (i + k == stringLength - 1)
                 {
                     i--;
+                    break;
                 }
                 returnStr = returnStr + str[i];
                 sceneText.text = returnStr;

@@ -56,6 +56,17 @@ public class BossTests : Play
         Assert.Contains("dailyBossText: 4/5", screen);
     }
 
+    [Fact]
+    public void TheIntroTypesALongNameOnce()
+    {
+        StartGame();
+        Enter(1);
+        string name = "Stump Golem, the oldest and angriest tree of the wood"; // 53 letters, typed two a step
+        GameObject.Find("bossNameText").GetComponent<Text>().text = name;
+        Host.Do("wait 2.3");
+        Assert.Equal(name, Shown("bossNameText"));
+    }
+
     [Theory]
     [InlineData(1, "bossCharge", "bossSelect")]
     [InlineData(0, "cannotBoss", "mainScene")]

@@ -76,11 +76,11 @@ public class OnlineTests : Play, IDisposable
         Host.Do("wait 0.6");
         Host.Do("click settingButton");
         Host.Do("click registerButton");
-        Host.Do("type registerId bob");
+        Host.Do("type registerId bob+1@mail.com");
         Host.Do("type registerPw secret");
         Host.Do("click registerConfirm");
         Host.Do("wait 1");
-        Assert.Equal("User : bob", Shown("userIdText"));
+        Assert.Equal("User : bob+1@mail.com", Shown("userIdText"));
         Host.Do("click cloudSave");
         Host.Do("wait 1");
         Assert.True(Open("saveSuccess"));
@@ -93,7 +93,7 @@ public class OnlineTests : Play, IDisposable
             StartGame();
             Assert.Equal(0, (int)playerData.cristal);
             Host.Do("click settingButton");
-            Host.Do("type loginId bob");
+            Host.Do("type loginId bob+1@mail.com");
             Host.Do("type loginPw secret");
             Host.Do("click loginConfirm");
             Host.Do("wait 1");

@@ -305,7 +305,7 @@ namespace GameServerStub
             return q.TryGetValue(key, out string value) ? value : string.Empty;
         }
 
-        // '+' means a space (WWW.EscapeURL), except in "data", which is base64 sent unescaped.
+        // A query as a web server reads it: '+' is a space, %XX a byte.
         static Dictionary<string, string> ParseQuery(string query)
         {
             Dictionary<string, string> result = new Dictionary<string, string>();
@@ -316,27 +316,10 @@ namespace GameServerStub
                     continue;
                 }
                 int eq = pair.IndexOf('=');
-                string key = Unescape(eq < 0 ? pair : pair.Substring(0, eq), true);
-                string value = eq < 0 ? string.Empty : pair.Substring(eq + 1);
-                result[key] = Unescape(value, key != "data");
+                string key = WebUtility.UrlDecode(eq < 0 ? pair : pair.Substring(0, eq));
+                result[key] = eq < 0 ? string.Empty : WebUtility.UrlDecode(pair.Substring(eq + 1));
             }
             return result;
-        }
-
-        static string Unescape(string s, bool plusIsSpace)
-        {
-            if (plusIsSpace)
-            {
-                s = s.Replace('+', ' ');
-            }
-            try
-            {
-                return Uri.UnescapeDataString(s);
-            }
-            catch (Exception)
-            {
-                return s;
-            }
         }
     }
 }
