@@ -135,12 +135,14 @@ public class AdmobManager : MonoBehaviour
             else
             {
                 playerData.trunks += playerData.getTrunks;
-                RequestRewardBasedVideo();
+                interstitial.Destroy();
+                RequestInterstitial();
             }
         }
     }
     public void HandleOnAdClosed(object sender, EventArgs args)
     {
+        interstitial.Destroy();
         RequestInterstitial();
     }
 }

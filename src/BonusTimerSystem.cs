@@ -10,6 +10,7 @@ public class BonusTimerSystem : MonoBehaviour {
     public GameObject bonusIndicator;
     public Text timerText;
     public GameObject bonusEarnText;
+    Coroutine timer;
 
     public void Awake() {
         timerInstance = this;
@@ -26,7 +27,8 @@ public class BonusTimerSystem : MonoBehaviour {
 
     public void SetSecondBonus(int _sec) {
         seconds = _sec;
-        StartCoroutine(StartTimer());
+        if (timer != null) StopCoroutine(timer);
+        timer = StartCoroutine(StartTimer());
         bonusIndicator.SetActive(true);
         return;
     }

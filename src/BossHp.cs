@@ -25,12 +25,12 @@ public class BossHp : MonoBehaviour
 
     public virtual void Update()
     {
-        // Fades the hit flash back to white, adding 0.2 per channel each frame; red (1,0,0)
-        // returns to white in about five frames.
+        // Fades the hit flash back to white, adding 0.2 per channel each frame up to 1; red
+        // (1,0,0) returns to white in five frames.
         if (transform.GetChild(0).GetComponent<SpriteRenderer>().color != Color.white)
         {
             Color tempColor = transform.GetChild(0).GetComponent<SpriteRenderer>().color;
-            tempColor = tempColor + new Color(0.2f, 0.2f, 0.2f);
+            tempColor = new Color(Mathf.Min(tempColor.r + 0.2f, 1f), Mathf.Min(tempColor.g + 0.2f, 1f), Mathf.Min(tempColor.b + 0.2f, 1f));
             transform.GetChild(0).GetComponent<SpriteRenderer>().color = tempColor;
         }
     }

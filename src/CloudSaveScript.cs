@@ -50,8 +50,8 @@ public class CloudSaveScript : MonoBehaviour {
     IEnumerator LoadCoroutine() {
         WWW wwwUri = new WWW(_address + "getSave?id=" + WWW.EscapeURL(playerData.onlineId));
         yield return wwwUri;
-        if (wwwUri.text == "-1") {
-            //id가 기존의 것과 다름.
+        if (wwwUri.text == "-1" || wwwUri.text == string.Empty) {
+            //id가 기존의 것과 다름. Or no answer: nothing to load.
         }else {
             jsonData = new JSONObject(Base64Decoding(wwwUri.text), -2, false, false);
             playerData.trunks = ulong.Parse(GetJsonData("money"));

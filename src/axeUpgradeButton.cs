@@ -51,7 +51,7 @@ public class axeUpgradeButton : MonoBehaviour
             {
                 playerData.trunks -= System.Convert.ToUInt64(balanceSheet[(int)playerData.axeLevel]["Price"]);
                 playerData.axeLevel =playerData.axeLevel + 1;
-                costText.text = System.Convert.ToUInt64(balanceSheet[(int)playerData.axeLevel]["Price"]).ToString();
+                costText.text = axeCount - 1 > (int)playerData.axeLevel ? System.Convert.ToUInt64(balanceSheet[(int)playerData.axeLevel]["Price"]).ToString() : "MAX";
                 GameObject.FindGameObjectWithTag("player").GetComponent<playerScript>().UpdateAxe();
                 levelText.text = "LV" + ((int)playerData.axeLevel + 1).ToString();
                 axeUpgradeBackPanel.SetActive(true);

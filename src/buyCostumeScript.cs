@@ -31,6 +31,7 @@ public class buyCostumeScript : MonoBehaviour
         {
             if (playerData.costumes[costumeId] == true || playerData.trunks < costumePrice)  //if user not enough tunk
             {
+                GetComponent<Image>().color = new Color(0.5f, 0.5f, 0.5f);
             }
             else
             {
@@ -41,6 +42,7 @@ public class buyCostumeScript : MonoBehaviour
         {
             if (playerData.costumes[costumeId] == true || playerData.cristal < costumePrice) //cristal
             {
+                GetComponent<Image>().color = new Color(0.5f, 0.5f, 0.5f);
             }
             else
             {

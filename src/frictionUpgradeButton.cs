@@ -21,7 +21,7 @@ public class frictionUpgradeButton : MonoBehaviour {
     }
 
     public void Update() {
-        if (playerData.trunks >= (int)(Mathf.Pow(powerOrigin, playerData.frictionLevel) * 10)) {
+        if (playerData.trunks >= (ulong)((int)(Mathf.Pow(powerOrigin, Mathf.Min(playerData.frictionLevel, 46)) * 10)) << Mathf.Max(playerData.frictionLevel - 46, 0)) {
             GetComponent<Image>().color = new Color(1, 1, 1);
         }else {
             GetComponent<Image>().color = new Color(0.6f, 0.6f, 0.6f);

@@ -15,10 +15,10 @@ public class sylaro_UVScroller : MonoBehaviour
     }
     void Update()
     {
-        // Offsets accumulate without wrapping. Renderer.material gives this renderer its own
-        // material instance, so other users of the material are unaffected.
+        // Offsets accumulate without wrapping. Renderer.materials gives this renderer its own
+        // material instances, so other users of the material are unaffected.
         timeWentY += Time.deltaTime * speedY;//시간*상수 ==>위치가 되므로 쌓일수록 더 늘어남=>uvscroll
         timeWentX += Time.deltaTime * speedX;
-        myrender.material.SetTextureOffset("_MainTex", new Vector2(timeWentX, timeWentY));//랜더러의 머테리얼의 텍스쳐.2d벡터의 오프셋을 설정한다
+        myrender.materials[targetMaterialSlot].SetTextureOffset("_MainTex", new Vector2(timeWentX, timeWentY));//랜더러의 머테리얼의 텍스쳐.2d벡터의 오프셋을 설정한다
     }
 }

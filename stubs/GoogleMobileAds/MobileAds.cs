@@ -138,6 +138,12 @@ namespace GoogleMobileAds.Api
                 OnAdClosed(this, EventArgs.Empty);
             }
         }
+
+        // Releases the ad: it can no longer be shown.
+        public void Destroy()
+        {
+            loaded = false;
+        }
     }
 
     public class BannerView

@@ -215,6 +215,12 @@ namespace UnityEngine
                 return own;
             }
         }
+
+        /// <summary>This renderer's own materials: the stand-in's renderers have one.</summary>
+        public Material[] materials
+        {
+            get { return new Material[] { material }; }
+        }
     }
 
     public class SpriteRenderer : Renderer
