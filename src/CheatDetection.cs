@@ -94,7 +94,7 @@ public class CheatDetection : MonoBehaviour
         // Without an online id nothing is reported; the game just quits.
         if(playerData.onlineId != string.Empty)
         { 
-        WWW wwwCheat = new WWW(serverAddress + "cheatUser?id=" + playerData.onlineId + "&crystal=speedhack");
+        WWW wwwCheat = new WWW(serverAddress + "cheatUser?id=" + WWW.EscapeURL(playerData.onlineId) + "&crystal=speedhack");
 
         // Waits for the request to finish before quitting.
         yield return wwwCheat;
@@ -115,7 +115,7 @@ public class CheatDetection : MonoBehaviour
 
         if (playerData.onlineId != string.Empty)
         {
-            WWW wwwCheat = new WWW(serverAddress + "cheatUser?id=" + playerData.onlineId + "&crystal=cheating");
+            WWW wwwCheat = new WWW(serverAddress + "cheatUser?id=" + WWW.EscapeURL(playerData.onlineId) + "&crystal=cheating");
 
             yield return wwwCheat;
         }
@@ -135,7 +135,7 @@ public class CheatDetection : MonoBehaviour
         //아이디가 없으면 ban시키지 않음
             if (playerData.onlineId != string.Empty)
             {
-                WWW wwwCheat = new WWW(serverAddress + "cheatUser?id=" + playerData.onlineId + "&crystal=timecheating");
+                WWW wwwCheat = new WWW(serverAddress + "cheatUser?id=" + WWW.EscapeURL(playerData.onlineId) + "&crystal=timecheating");
 
                 yield return wwwCheat;
             }

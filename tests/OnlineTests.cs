@@ -214,7 +214,7 @@ public class OnlineTests : Play, IDisposable
     }
 
     [Theory]
-    [InlineData("bob", 1, false)]
+    [InlineData("bob+1@mail.com", 1, false)]
     [InlineData("", 0, false)]
     [InlineData("bob", 1, true)]
     public void ATamperedValuePausesReportsTheUserAndQuits(string id, int reports, bool afterSceneLoads)
@@ -236,7 +236,7 @@ public class OnlineTests : Play, IDisposable
         Assert.Equal(0f, Time.timeScale);
         Assert.True(Engine.quitRequested);
         Assert.Equal("fuckyouCheat", Shown("cheatingText"));
-        Assert.Equal(reports, server.CheatReports.Count(r => r.Id == "bob" && r.Reason == "cheating"));
+        Assert.Equal(reports, server.CheatReports.Count(r => r.Id == id && r.Reason == "cheating"));
         Assert.Equal(reports, server.CheatReports.Count);
     }
 }
