@@ -1,4 +1,4 @@
-// Job 9: the daily boss count, buying a fight, the fights (throws, crits, guard, intro), a win's bonus and a loss.
+// The daily boss count, buying a fight, the fights (throws, crits, guard, intro), a win's bonus and a loss.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

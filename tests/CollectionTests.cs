@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 7: the axe collection, and the skin the thrown axe shows.</summary>
+/// <summary>The axe collection, and the skin the thrown axe shows.</summary>
 public class CollectionTests : Play
 {
     static GameObject Item(int axeId)

@@ -1,4 +1,4 @@
-// Jobs 11-14 and 16: volumes, account and cloud save, coupons, rankings, cheat detection, against the server stand-in.
+// Volumes, account and cloud save, coupons, rankings, cheat detection, against the server stand-in.
 using System;
 using System.Linq;
 using System.Reflection;

@@ -3,7 +3,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 17: saves kept between runs, and the daily boss count refilled on a new day.</summary>
+/// <summary>Saves kept between runs, and the daily boss count refilled on a new day.</summary>
 public class SaveTests : Fresh
 {
     static int Today

@@ -3,7 +3,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 10: the shop's pets, costumes, coins for crystals, remove ads and store purchases.</summary>
+/// <summary>The shop's pets, costumes, coins for crystals, remove ads and store purchases.</summary>
 public class ShopTests : Play
 {
     static void OpenShop(ulong coins, int crystals, string tab = null)

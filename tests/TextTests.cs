@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 18: Korean or English texts, "$" a line break, Korean shrunk once.</summary>
+/// <summary>Korean or English texts, "$" a line break, Korean shrunk once.</summary>
 public class TextTests : Play
 {
     [Theory]

@@ -2,7 +2,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 8: the village's buildings, their prices, revenue and the altar's buffs; job 5's banner.</summary>
+/// <summary>The village's buildings, their prices, revenue and the altar's buffs, and its banner.</summary>
 public class VillageTests : Play
 {
     /// <summary>A save holding one building's level and revenue and the altar's level; the game starts and goes to the village.</summary>
