@@ -15,7 +15,7 @@ public class buyCoinScript : MonoBehaviour
         if (counts > 0 && (int)playerData.cristal >= counts)
         {
             playerData.cristal -= counts;
-            playerData.trunks += (ulong)cost;
+            playerData.trunks += cost;
             SaveSystem.SaveShopData();
             SaveSystem.SaveTheGame();
         }

@@ -7,8 +7,8 @@ public class firstBossHp : BossHp
     /// </summary>
     public override void OnHit()
     {
-        transform.transform.GetChild(0).GetComponent<SpriteRenderer>().enabled = false;
-        transform.transform.GetChild(1).GetChild(0).GetComponent<SpriteRenderer>().enabled = false;
-        transform.transform.GetChild(2).GetChild(0).GetComponent<SpriteRenderer>().enabled = false;
+        transform.GetChild(0).GetComponent<SpriteRenderer>().enabled = false;
+        transform.GetChild(1).GetChild(0).GetComponent<SpriteRenderer>().enabled = false;
+        transform.GetChild(2).GetChild(0).GetComponent<SpriteRenderer>().enabled = false;
     }
 }

@@ -49,7 +49,7 @@ public class playerScript : MonoBehaviour
 
     private void Awake()
     {
-        playerData.getTrunks = (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)0;
+        playerData.getTrunks = 0;
 
         // Saves are read only while playerData.loadOnce is set. Clearing it stops later scene
         // reloads from reading them again.
@@ -71,8 +71,8 @@ public class playerScript : MonoBehaviour
         {
             if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.OSXEditor)
             {
-                playerData.trunks = (CodeStage.AntiCheat.ObscuredTypes.ObscuredULong)10000000000000;
-                playerData.cristal = (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)10000;
+                playerData.trunks = 10000000000000;
+                playerData.cristal = 10000;
             }
             else
             {
@@ -221,8 +221,8 @@ public class playerScript : MonoBehaviour
                 playerData.frictionLevel++;
                 // Dividing by 10 and then multiplying by 9 cuts drag by 10% per press, e.g. 1.0 ->
                 // 0.9.
-                playerData.linearDrag = (float)playerData.linearDrag / 10;
-                playerData.linearDrag = (float)playerData.linearDrag * 9;
+                playerData.linearDrag = playerData.linearDrag / 10;
+                playerData.linearDrag = playerData.linearDrag * 9;
             }
 
             if (Input.GetKeyDown(KeyCode.R))
@@ -327,7 +327,7 @@ public class playerScript : MonoBehaviour
         if ((int)playerData.myCostume == 7)
         {
             animator.SetIndex(5);
-            axe.transform.DOLocalMoveY((float)1.5, 0.5f).SetEase(Ease.OutQuart);
+            axe.transform.DOLocalMoveY(1.5f, 0.5f).SetEase(Ease.OutQuart);
             yield return new WaitForSecondsRealtime(0.5f);
             animator.SetIndex(6);
             axe.transform.DOLocalMoveY(-0.216f, 0.5f).SetEase(Ease.InQuart);
