@@ -30,19 +30,15 @@ public class CollectionItems : MonoBehaviour
         #region SwipeCode
         if (Input.GetMouseButtonDown(0))
         {
-            Vector2 touch = Input.mousePosition;
-            touchLocation = touch;
+            touchLocation = Input.mousePosition;
         }
 
         if (Input.GetMouseButtonUp(0))
         {
-            Vector2 end = Input.mousePosition;
-            endLocation = end;
-
-            float dis = 0f;
+            endLocation = Input.mousePosition;
 
             // Distance in screen pixels between press and release.
-            dis = Mathf.Sqrt(Mathf.Pow(touchLocation.x - endLocation.x, 2) + Mathf.Pow(touchLocation.y - endLocation.y, 2));
+            float dis = Mathf.Sqrt(Mathf.Pow(touchLocation.x - endLocation.x, 2) + Mathf.Pow(touchLocation.y - endLocation.y, 2));
 
             ped.position = Input.mousePosition; //Set Position to mouse position
             List<RaycastResult> results = new List<RaycastResult>();

@@ -28,11 +28,9 @@ public class GroundInfinityScript : MonoBehaviour
 
             else if (targ.transform.position.x > transform.position.x + 80)
             {
-                var gradient = 1;
-
                 // Width grows with how far the axe is past the 80-unit mark; e.g. 130 units ahead
                 // gives (130 - 80) / 20 = 2, and the result is never below 1.
-                gradient = (int)(((targ.transform.position.x - transform.position.x - 80) / 20));
+                int gradient = (int)((targ.transform.position.x - transform.position.x - 80) / 20);
                 if (gradient < 1)
                     gradient = 1;
 

@@ -52,16 +52,13 @@ public class SaveSystem : MonoBehaviour
                 playerData.dailyBoss = 5;
             }
 
-            String today;
-            DateTime now = DateTime.Now;
-            today = now.ToString("yyyyMMdd");
-            ObscuredInt get_day = Convert.ToInt32(today);
+            ObscuredInt today = Convert.ToInt32(DateTime.Now.ToString("yyyyMMdd"));
             // The comparison works because both sides are yyyyMMdd integers. Only a later day
             // refills bosses; setting the clock back does nothing.
-            if (get_day > playerData.savedDay)
+            if (today > playerData.savedDay)
             {
                 playerData.dailyBoss = playerData.dailyBossMax;
-                playerData.savedDay = get_day;
+                playerData.savedDay = today;
             }
 
             // 이 때  날짜를 검증하여 날짜가 바뀐 경우라면 다시 초기화 해준다.

@@ -82,8 +82,7 @@ public class TypingAnimationManager : MonoBehaviour {//텍스트 출력 애님 �
 	/// </summary>
 	public static int StartTypingAnimation(string str,float duration,int mode,bool getNew, GameObject obj){
 
-		int a=StartTypingAnimation (str,duration,mode,getNew,obj.GetComponent<Text>());
-		return a;
+		return StartTypingAnimation (str,duration,mode,getNew,obj.GetComponent<Text>());
 	}
 	/// <summary>
 	/// Acts only when the object exists and clearText is true; the object itself is not destroyed

@@ -36,8 +36,7 @@ public class buildingScript : MonoBehaviour
         {
             if(GameObject.Find("advertisementPanel").transform.localScale.x < 0.5f)
             {
-                Vector2 value = Input.mousePosition;
-                touchLocation = value;
+                touchLocation = Input.mousePosition;
             }
             
         }
@@ -49,12 +48,10 @@ public class buildingScript : MonoBehaviour
         {
             if (GameObject.Find("advertisementPanel").transform.localScale.x < 0.5f)
             {
-                Vector2 value= Input.mousePosition;
-                endLocation = value;
-                float calculate=0f;
+                endLocation = Input.mousePosition;
                 // A release within 10 pixels of the press counts as a tap; longer drags do not
                 // open the panel.
-                calculate = Mathf.Sqrt(Mathf.Pow(touchLocation.x - endLocation.x, 2f) + Mathf.Pow(touchLocation.y - endLocation.y, 2f));
+                float calculate = Mathf.Sqrt(Mathf.Pow(touchLocation.x - endLocation.x, 2f) + Mathf.Pow(touchLocation.y - endLocation.y, 2f));
                 if(calculate <= 10f)
                 {
                     CallPurchase();
@@ -114,10 +111,8 @@ public class buildingScript : MonoBehaviour
             // division truncates. Level 2 with multiplier 10 gives 90; with a buff of 97 it
             // becomes 87. Coin buildings always get this, crystal buildings only while the altar
             // is active.
-            ulong value = cost;
-            value *= (ulong)VillageBuffSystem.buffValues[4];
-            value /= 100;
-            cost = value;
+            cost *= (ulong)VillageBuffSystem.buffValues[4];
+            cost /= 100;
         }
         
         //5%보너스 관련

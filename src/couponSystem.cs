@@ -34,12 +34,12 @@ public class couponSystem : MonoBehaviour {
             string kind = wwwUri.text.Substring(0, 1);
             string get = wwwUri.text.Substring(1);
             if (kind == "m") {
-                couponFormGetCristal.text = (get).ToString() + " coin";
+                couponFormGetCristal.text = get + " coin";
                 ulong getTrunks = System.Convert.ToUInt64(get);
                 playerData.trunks += getTrunks;
                 SaveSystem.SaveTheGame();
             }else if(kind == "c") {
-                couponFormGetCristal.text = (get).ToString() + " cristal";
+                couponFormGetCristal.text = get + " cristal";
                 int getCristal = System.Convert.ToInt32(get);
                 playerData.cristal += getCristal;
             }

@@ -28,8 +28,7 @@ public class itemScrollScript : MonoBehaviour
         if (Input.GetMouseButtonUp(0))
         {
             endLocation = Input.mousePosition;
-            float swipeDistVertical = 0f;
-            swipeDistVertical = Mathf.Sqrt(Mathf.Pow(touchLocation.x - endLocation.x, 2) + Mathf.Pow(touchLocation.y - endLocation.y, 2));
+            float swipeDistVertical = Mathf.Sqrt(Mathf.Pow(touchLocation.x - endLocation.x, 2) + Mathf.Pow(touchLocation.y - endLocation.y, 2));
             ped.position = Input.mousePosition;
             List<RaycastResult> results = new List<RaycastResult>();
             gr.Raycast(ped, results);
