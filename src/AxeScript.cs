@@ -27,8 +27,7 @@ public class AxeScript : MonoBehaviour
     Coroutine axeSoundCoroutine;
     float prevY;
 
-    //event receical var
-    bool onLevelLoaded;
+    bool frameEventsAdded;
 
     
 
@@ -45,7 +44,7 @@ public class AxeScript : MonoBehaviour
 
         // Records that the subscriptions above were made, so OnDestroy only unsubscribes after
         // Start has run.
-        onLevelLoaded = true;
+        frameEventsAdded = true;
 
         // A skin id of -1 keeps the sprite already set on the prefab.
         if(playerData.skinId != -1)
@@ -219,7 +218,7 @@ public class AxeScript : MonoBehaviour
 
     public void OnDestroy()
     {
-        if(onLevelLoaded)
+        if(frameEventsAdded)
         {
             // The null checks skip removal when an event has no handlers left.
             if(transform.parent.GetComponent<AdvancedAnimator>().frameEvents[0] != null)

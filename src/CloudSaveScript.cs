@@ -83,8 +83,8 @@ public class CloudSaveScript : MonoBehaviour {
     }
 
     public string GetJsonData(string _id) {
-        string chacha = jsonData[_id].ToString();
-        return chacha.Substring(1, chacha.Length - 2);
+        string value = jsonData[_id].ToString();
+        return value.Substring(1, value.Length - 2);
     }
 
     // Encode

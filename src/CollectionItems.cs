@@ -38,7 +38,7 @@ public class CollectionItems : MonoBehaviour
             endLocation = Input.mousePosition;
 
             // Distance in screen pixels between press and release.
-            float dis = Mathf.Sqrt(Mathf.Pow(touchLocation.x - endLocation.x, 2) + Mathf.Pow(touchLocation.y - endLocation.y, 2));
+            float distance = Mathf.Sqrt(Mathf.Pow(touchLocation.x - endLocation.x, 2) + Mathf.Pow(touchLocation.y - endLocation.y, 2));
 
             ped.position = Input.mousePosition; //Set Position to mouse position
             List<RaycastResult> results = new List<RaycastResult>();
@@ -46,7 +46,7 @@ public class CollectionItems : MonoBehaviour
 
             // Moves of 10 pixels or less count as a tap; anything longer is a scroll swipe and
             // selects nothing.
-            if (dis <= 10f)
+            if (distance <= 10f)
             {
                 // Only the topmost UI hit counts, so taps on overlapping elements select nothing
                 // here.

@@ -51,8 +51,8 @@ public class buildingScript : MonoBehaviour
                 endLocation = Input.mousePosition;
                 // A release within 10 pixels of the press counts as a tap; longer drags do not
                 // open the panel.
-                float calculate = Mathf.Sqrt(Mathf.Pow(touchLocation.x - endLocation.x, 2f) + Mathf.Pow(touchLocation.y - endLocation.y, 2f));
-                if(calculate <= 10f)
+                float distance = Mathf.Sqrt(Mathf.Pow(touchLocation.x - endLocation.x, 2f) + Mathf.Pow(touchLocation.y - endLocation.y, 2f));
+                if(distance <= 10f)
                 {
                     CallPurchase();
                 }

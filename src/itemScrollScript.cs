@@ -28,11 +28,11 @@ public class itemScrollScript : MonoBehaviour
         if (Input.GetMouseButtonUp(0))
         {
             endLocation = Input.mousePosition;
-            float swipeDistVertical = Mathf.Sqrt(Mathf.Pow(touchLocation.x - endLocation.x, 2) + Mathf.Pow(touchLocation.y - endLocation.y, 2));
+            float swipeDistance = Mathf.Sqrt(Mathf.Pow(touchLocation.x - endLocation.x, 2) + Mathf.Pow(touchLocation.y - endLocation.y, 2));
             ped.position = Input.mousePosition;
             List<RaycastResult> results = new List<RaycastResult>();
             gr.Raycast(ped, results);
-            if (swipeDistVertical <= 10f)
+            if (swipeDistance <= 10f)
             {
                 if (results.Count > 0 && results[0].gameObject == this.gameObject)
                 {

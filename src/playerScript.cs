@@ -264,9 +264,9 @@ public class playerScript : MonoBehaviour
         powerBarCoroutine = StartCoroutine(AdjustPowerBarCoroutine());
 
         // Hides tagged buttons so they cannot be pressed mid-throw.
-        foreach (GameObject gameObject in GameObject.FindGameObjectsWithTag("button"))
+        foreach (GameObject button in GameObject.FindGameObjectsWithTag("button"))
         {
-            gameObject.SetActive(false);
+            button.SetActive(false);
         }
     }
 
@@ -322,7 +322,7 @@ public class playerScript : MonoBehaviour
         GetComponent<AudioSource>().Play();
 
         GameObject effect1Obj = Instantiate(effect1, transform);
-        GameObject effect1Obj2 = Instantiate(effect2, transform);
+        GameObject effect2Obj = Instantiate(effect2, transform);
 
         if ((int)playerData.myCostume == 7)
         {
@@ -338,7 +338,7 @@ public class playerScript : MonoBehaviour
             yield return new WaitForSecondsRealtime(1f);
         }
         Destroy(effect1Obj);
-        Destroy(effect1Obj2);
+        Destroy(effect2Obj);
         // A red, wider trail marks a perfect throw.
         axe.GetComponent<TrailRenderer>().startColor = new Color(1, 0, 0);
         axe.GetComponent<TrailRenderer>().startWidth = 0.2f;
