@@ -13,7 +13,7 @@ using GooglePlayGames;
 public class RankingSystem : MonoBehaviour
 {
     public GameObject bugReportPanel;
-    string leaderboardId = "YOUR_LEADERBOARD_ID";
+    string leaderboardId = GPGSIds.leaderboard_high_score;
 
     public void RankButtonClick(BaseEventData ev)
     {

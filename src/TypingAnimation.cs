@@ -42,13 +42,13 @@ public class TypingAnimation : MonoBehaviour
         float realDuration = duration;
         // 출력 방식에 차이를 줌
         // 0.02초에 1번 출력하는데, 그 프레임에서는 한 글자를 출력한다.
-        if (mode == 0)
+        if (mode == TYPING_MODE.FIXEDTIME)
         {
             // duration이 주어졌고 그 시간에 맞게 출력되어야 타이핑 애니메이션을 완벽하게 수행할 수 있을 것이다.
             realDuration = (duration / str.Length); // 필요한 시간을 모두 구했고 저 시간 간격에 맞게 출력한다.
 
         }
-        else if (mode == 1)
+        else if (mode == TYPING_MODE.EACHCHARTIME)
         {
             // 0.02 단위로만 출력 가능하기 때문에 시간을 0.02로 나눈 것만큼만 글자가 타이핑 애니메이션 된다.
             realDuration = duration;
