@@ -8,14 +8,7 @@ public class TextLocalization : MonoBehaviour {
 
     private void Start()
     {
-        GetComponent<Text>().text = playerData.GetTranslation(stringId);
-        if (Application.systemLanguage == SystemLanguage.Korean && !shrunk)
-        {
-            // Shrinks Korean text to 80%, e.g. 30 becomes 24. Integer math truncates. Only once:
-            // Start or UpdateText, whichever runs first.
-            GetComponent<Text>().fontSize = GetComponent<Text>().fontSize * 4 / 5;
-            shrunk = true;
-        }
+        UpdateText(stringId);
     }
 
     public void UpdateText(int id)
@@ -25,6 +18,8 @@ public class TextLocalization : MonoBehaviour {
         GetComponent<Text>().text = playerData.GetTranslation(stringId);
         if (Application.systemLanguage == SystemLanguage.Korean && !shrunk)
         {
+            // Shrinks Korean text to 80%, e.g. 30 becomes 24. Integer math truncates. Only once,
+            // whether Start or another caller runs first.
             GetComponent<Text>().fontSize = GetComponent<Text>().fontSize * 4 / 5;
             shrunk = true;
         }
